@@ -1,0 +1,263 @@
+using System;
+using Boo.Lang.Runtime;
+using pumpkin.display;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class skaterCamera : MonoBehaviour
+{
+    public float TargetYaw;
+	
+	public float TargetPitch;
+	
+	public float CameraYaw;
+	
+	public float CameraPitch;
+
+	public float gap;
+
+	public float PitchStep;
+
+	public float distanceRatio;
+	
+	public float addHeight;
+	
+	public GameObject MainCamera;
+	
+	public GameObject subcam;
+
+	public skater skaterval;
+	
+	public uniswf uniswfval;
+
+	public skaterCamera()
+	{
+		distanceRatio = (float)1.5;
+		addHeight = (float)0.3;
+	}
+	
+	public void Awake()
+	{
+		skaterval = (skater)this.GetComponent(typeof(skater));
+		// subcam must carry a uniswf component, or the reads in Update fail.
+		uniswfval = (uniswf)subcam.GetComponent(typeof(uniswf));
+	}
+	
+	public void Start()
+	{
+		// Layout offset pushes the camera farther and higher; at ajustTop 140 the ratio is 2.3 and
+		// the height 0.75.
+		distanceRatio = (float)((float)1.3F + ShopScreen.ajustTop / 140);
+		addHeight = (float)((float)0.25F + ShopScreen.ajustTop / 280);
+	}
+	
+	public void Update()
+	{
+		if (skaterval.flgPos != skaterval.POS_OLLIE && skaterval.flgPos != skaterval.POS_NO)
+		{
+			CameraYaw = (float)MainCamera.transform.rotation.eulerAngles.y;
+			// On a rail the yaw snaps to whichever axis the velocity runs along at 3 or more; if
+			// neither holds, the yaw from the last frame is kept.
+			if (skaterval.flgPos == skaterval.POS_RAIL)
+			{
+				if (skaterval.Skater.GetComponent<Rigidbody>().velocity.x >= 3)
+				{
+					TargetYaw = (float)90;
+				}
+				else
+				{
+					if (skaterval.Skater.GetComponent<Rigidbody>().velocity.x <= -3)
+					{
+						TargetYaw = (float)270;
+					}
+					else
+					{
+						if (skaterval.Skater.GetComponent<Rigidbody>().velocity.z >= 3)
+						{
+							TargetYaw = (float)0;
+						}
+						else
+						{
+							if (skaterval.Skater.GetComponent<Rigidbody>().velocity.z <= -3)
+							{
+								TargetYaw = (float)180;
+							}
+						}
+					}
+				}
+			}
+			else
+			{
+				// The skater's heading plus 180; above forward speed 1 another 180 is added, which
+				// brings the camera back to the skater's own heading.
+				TargetYaw = skaterval.Skater.transform.rotation.eulerAngles.y + 180;
+				if (skaterval.forwardSpeed > 1)
+				{
+					if (!skaterval.SkaterModel.GetComponent<Animation>()["rand"].enabled && !skaterval.SkaterModel.GetComponent<Animation>()["back"].enabled && !skaterval.SkaterModel.GetComponent<Animation>()["tumble"].enabled)
+					{
+						skaterval.SkaterModel.GetComponent<Animation>().Play("back");
+					}
+					TargetYaw += 180;
+				}
+				else
+				{
+					if (skaterval.SkaterModel.GetComponent<Animation>()["back"].enabled)
+					{
+						skaterval.SkaterModel.GetComponent<Animation>().Play("idle");
+					}
+				}
+			}
+			// Eases a tenth of the way toward the target each frame; the difference is divided
+			// first, so a full 360 turn shows up as 36 and the wrap check uses ±18 (180 degrees).
+			gap = (TargetYaw - CameraYaw) / 10;
+			// Takes the short way round: target 350, camera 10 gives gap 34, and adding -36 leaves
+			// -2, a 20 degree turn to the left instead of 340 to the right.
+			if (gap >= 18)
+			{
+				gap += -36;
+			}
+			else
+			{
+				if (gap <= -18)
+				{
+					gap += 36;
+				}
+			}
+			TargetYaw = CameraYaw + gap;
+			float angle = TargetYaw;
+			Quaternion tmp_quaternion = MainCamera.transform.rotation;
+			Vector3 tmp_euler_angles = tmp_quaternion.eulerAngles;
+			tmp_euler_angles.y = angle;
+			tmp_quaternion.eulerAngles = tmp_euler_angles;
+			MainCamera.transform.rotation = tmp_quaternion;
+		}
+		CameraPitch = (float)MainCamera.transform.rotation.eulerAngles.x;
+		if (skaterval.flgPos == skaterval.POS_OLLIE)
+		{
+			// Falls back to pitch 5 while still rising, or while the flash result is anywhere but
+			// x 10000.
+			if (skaterval.Skater.GetComponent<Rigidbody>().velocity.y >= 0 || ((DisplayObject)uniswfval.result).x != 10000)
+			{
+				TargetPitch = (float)5;
+			}
+			else
+			{
+				TargetPitch = (float)35;
+			}
+		}
+		else
+		{
+			TargetPitch = (float)5;
+		}
+		if (TargetPitch == 5)
+		{
+			PitchStep = (TargetPitch - CameraPitch) / 10;
+		}
+		else
+		{
+			if (TargetPitch == 35)
+			{
+				// While falling, the step comes from CameraPitch + 30 - 35, so at pitch 5 it is
+				// zero and no tilt starts until the camera is above pitch 5; at pitch 15 it is
+				// 1.0, cut to 0.6.
+				PitchStep = (CameraPitch + 30 - TargetPitch) / 10;
+				// A small positive step is raised to 0.08 so the tilt does not stall near its
+				// limit; zero and negative steps are left as they are.
+				if (PitchStep > 0 && PitchStep < 0.08F)
+				{
+					PitchStep = 0.08F;
+				}
+				else
+				{
+					if (PitchStep > 0.6F)
+					{
+						PitchStep = 0.6F;
+					}
+				}
+			}
+		}
+		TargetPitch = CameraPitch + PitchStep;
+		// A pitch outside 5..35 is not written, so the camera holds its current tilt rather than
+		// being pushed past either end.
+		if (TargetPitch >= 5 && TargetPitch <= 35)
+		{
+			float angle = TargetPitch;
+			Quaternion tmp_quaternion = MainCamera.transform.rotation;
+			Vector3 tmp_euler_angles = tmp_quaternion.eulerAngles;
+			tmp_euler_angles.x = angle;
+			tmp_quaternion.eulerAngles = tmp_euler_angles;
+			MainCamera.transform.rotation = tmp_quaternion;
+		}
+		if (uniswfval.flgPauseAnm == string.Empty)
+		{
+			// Places the camera distanceRatio behind the skater along TargetYaw; 0.017453292 turns
+			// degrees into radians.
+			float tmp_x = skaterval.Skater.transform.position.x - Mathf.Sin(TargetYaw * (float)0.017453292) * (float)distanceRatio;
+			Vector3 position = MainCamera.transform.position;
+			position.x = tmp_x;
+			MainCamera.transform.position = position;
+			float tmp_z = skaterval.Skater.transform.position.z - Mathf.Cos(TargetYaw * (float)0.017453292) * (float)distanceRatio;
+			Vector3 tmp_position = MainCamera.transform.position;
+			tmp_position.z = tmp_z;
+			MainCamera.transform.position = tmp_position;
+			float tmp_y = skaterval.Skater.transform.position.y + (float)addHeight;
+			Vector3 tmp_position_2 = MainCamera.transform.position;
+			tmp_position_2.y = tmp_y;
+			MainCamera.transform.position = tmp_position_2;
+		}
+		else
+		{
+			// A paused trick pose uses a fixed, closer 1.2 and a 0.2 height in place of the layout
+			// values.
+			float tmp_x_2 = skaterval.Skater.transform.position.x - Mathf.Sin(TargetYaw * (float)0.017453292) * (float)1.2;
+			Vector3 tmp_position_3 = MainCamera.transform.position;
+			tmp_position_3.x = tmp_x_2;
+			MainCamera.transform.position = tmp_position_3;
+			float tmp_z_2 = skaterval.Skater.transform.position.z - Mathf.Cos(TargetYaw * (float)0.017453292) * (float)1.2;
+			Vector3 tmp_position_4 = MainCamera.transform.position;
+			tmp_position_4.z = tmp_z_2;
+			MainCamera.transform.position = tmp_position_4;
+			float tmp_y_2 = skaterval.Skater.transform.position.y + (float)0.2;
+			Vector3 tmp_position_5 = MainCamera.transform.position;
+			tmp_position_5.y = tmp_y_2;
+			MainCamera.transform.position = tmp_position_5;
+			if (uniswfval.flgPauseAnm == "tailpress" || uniswfval.flgPauseAnm == "nosepress" || uniswfval.flgPauseAnm == "3dtrick" || uniswfval.flgPauseAnm == "tail" || uniswfval.flgPauseAnm == "sitting")
+			{
+				int angle = 15;
+				Quaternion tmp_quaternion_2 = MainCamera.transform.rotation;
+				Vector3 tmp_euler_angles_2 = tmp_quaternion_2.eulerAngles;
+				tmp_euler_angles_2.x = angle;
+				tmp_quaternion_2.eulerAngles = tmp_euler_angles_2;
+				MainCamera.transform.rotation = tmp_quaternion_2;
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Faces the skater's own heading with no 180 turn and leaves the height unchanged.
+	/// </summary>
+	public void setBonusOrientation()
+	{
+		TargetYaw = skaterval.Skater.transform.rotation.eulerAngles.y;
+		float angle = TargetYaw;
+		Quaternion tmp_quaternion = MainCamera.transform.rotation;
+		Vector3 tmp_euler_angles = tmp_quaternion.eulerAngles;
+		tmp_euler_angles.y = angle;
+		tmp_quaternion.eulerAngles = tmp_euler_angles;
+		MainCamera.transform.rotation = tmp_quaternion;
+		float tmp_x = skaterval.Skater.transform.position.x - Mathf.Sin(TargetYaw * (float)0.017453292) * (float)1.2;
+		Vector3 position = MainCamera.transform.position;
+		position.x = tmp_x;
+		MainCamera.transform.position = position;
+		float tmp_z = skaterval.Skater.transform.position.z - Mathf.Cos(TargetYaw * (float)0.017453292) * (float)1.2;
+		Vector3 tmp_position = MainCamera.transform.position;
+		tmp_position.z = tmp_z;
+		MainCamera.transform.position = tmp_position;
+	}
+	
+	public void Main()
+	{
+	}
+
+}
