@@ -1,13 +1,8 @@
 using UnityScript.Lang;
 using System;
 using Boo.Lang.Runtime;
-using pumpkin.geom;
 using pumpkin.events;
 using pumpkin.display;
-using pumpkin.text;
-using pumpkin.utils;
-using pumpkin.display2D;
-using pumpkin.tweener;
 
 public partial class ShopScreen : UnityEngine.MonoBehaviour
 {

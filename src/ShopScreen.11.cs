@@ -2,7 +2,6 @@ using UnityEngine;
 using pumpkin.events;
 using pumpkin.display;
 using pumpkin.swf;
-using pumpkin.text;
 
 public partial class ShopScreen : MonoBehaviour 
 {
@@ -61,7 +60,7 @@ public partial class ShopScreen : MonoBehaviour
         switch(SEQUENCE)
         {
         //parkスキート
-        case SEQ_SKATE_PARK_OUT:
+        case var _ when SEQUENCE == SEQ_SKATE_PARK_OUT:
             // The park panel leaves after frame 26. Moving a clip to x = 10000 puts it off screen
             // instead of removing it from the stage.
             if( park.currentFrame>=26 )
@@ -153,7 +152,7 @@ public partial class ShopScreen : MonoBehaviour
                 SEQUENCE = SEQ_SKATE_MODE_IN;
             }
             break;
-        case SEQ_SKATE_MODE_IN:
+        case var _ when SEQUENCE == SEQ_SKATE_MODE_IN:
             // Frame 10 is where the entry tween ends; the clip then rests on frame 13.
             if( mode.currentFrame>=10 )
             {
@@ -163,7 +162,7 @@ public partial class ShopScreen : MonoBehaviour
                 flgMotion = false;
             }
             break;
-        case SEQ_NAME_IN:
+        case var _ when SEQUENCE == SEQ_NAME_IN:
             if( setname.currentFrame>=10 )
             {
                 setname.gotoAndStop(13);
@@ -171,7 +170,7 @@ public partial class ShopScreen : MonoBehaviour
                 flgMotion = false;
             }
             break;
-        case SEQ_RANK_IN:
+        case var _ when SEQUENCE == SEQ_RANK_IN:
             if( ranking.currentFrame>=10 )
             {
                 ranking.gotoAndStop(13);
@@ -179,7 +178,7 @@ public partial class ShopScreen : MonoBehaviour
                 flgMotion = false;
             }
             break;
-        case SEQ_NAME:
+        case var _ when SEQUENCE == SEQ_NAME:
             // flgRankInfo 0 means no request is pending and 2 means a reply has arrived. While it
             // is 0, the name letters scroll.
             if( GameData.flgRankInfo==0 ){
@@ -229,7 +228,7 @@ public partial class ShopScreen : MonoBehaviour
                 }
             }
             break;
-        case SEQ_RANK_OUT:
+        case var _ when SEQUENCE == SEQ_RANK_OUT:
             // The exit tween ends at frame 29. A frame below 10 means the clip has looped past its
             // end, so that case counts as done too.
             if( ranking.currentFrame>=29 || ranking.currentFrame<10 )
@@ -248,7 +247,7 @@ public partial class ShopScreen : MonoBehaviour
             }
 
             break;
-        case SEQ_NAME_OUT:
+        case var _ when SEQUENCE == SEQ_NAME_OUT:
             if( setname.currentFrame>=29 || setname.currentFrame<10 ) 
             {
                 setname.gotoAndStop(30);
@@ -273,7 +272,7 @@ public partial class ShopScreen : MonoBehaviour
             }
 
             break;
-        case SEQ_SKATE_MODE:
+        case var _ when SEQUENCE == SEQ_SKATE_MODE:
             if(GameData.flgRankInfo==2){
                 hideLoadingDb();
                 // An empty ranking text means the fetch returned nothing, so alert 38 is shown and
@@ -290,7 +289,7 @@ public partial class ShopScreen : MonoBehaviour
                 }
             }
             break;
-        case SEQ_SKATE_MODE_OUT:
+        case var _ when SEQUENCE == SEQ_SKATE_MODE_OUT:
             if( mode.currentFrame>=23 || mode.currentFrame<10 )
             {
                 mode.gotoAndStop(25);
@@ -381,7 +380,7 @@ public partial class ShopScreen : MonoBehaviour
             }
             break;
         //park event
-        case SEQ_EVENT_PARK_OUT:
+        case var _ when SEQUENCE == SEQ_EVENT_PARK_OUT:
             if( parkevent.currentFrame>=26 )
             {
                 parkevent.stop();
@@ -433,7 +432,7 @@ public partial class ShopScreen : MonoBehaviour
                 SEQUENCE = SEQ_EVENT_MODE_IN;
             }
             break;
-        case SEQ_EVENT_MODE_IN:
+        case var _ when SEQUENCE == SEQ_EVENT_MODE_IN:
             if( mode.currentFrame>=10 )
             {
                 mode.gotoAndStop(13);
@@ -442,7 +441,7 @@ public partial class ShopScreen : MonoBehaviour
                 flgMotion = false;
             }
             break; 
-        case SEQ_EVENT_MODE:
+        case var _ when SEQUENCE == SEQ_EVENT_MODE:
             if(GameData.flgRankInfo==2){
                 hideLoadingDb();
                 if(GameData.rankingText==string.Empty){
@@ -458,7 +457,7 @@ public partial class ShopScreen : MonoBehaviour
             }
         
             break;
-        case SEQ_EVENT_MODE_OUT:
+        case var _ when SEQUENCE == SEQ_EVENT_MODE_OUT:
             if( mode.currentFrame>=23 || mode.currentFrame<10 )
             {
                 mode.gotoAndStop(25);
@@ -522,7 +521,7 @@ public partial class ShopScreen : MonoBehaviour
                 }
             }
             break;
-        case SEQ_SKATE_PARK_IN:
+        case var _ when SEQUENCE == SEQ_SKATE_PARK_IN:
             // The entry tween runs past frame 15 and is pulled back to rest on frame 15.
             if( park.currentFrame>15 )
             {
@@ -567,7 +566,7 @@ public partial class ShopScreen : MonoBehaviour
                 flgMotion = false;
             }
             break;
-        case SEQ_EVENT_PARK_IN:
+        case var _ when SEQUENCE == SEQ_EVENT_PARK_IN:
             if( parkevent.currentFrame>15 )
             {
                 parkevent.gotoAndStop(15);
@@ -589,7 +588,7 @@ public partial class ShopScreen : MonoBehaviour
                 flgMotion = false;
             }
             break;  
-        case SEQ_SKATE_PARK_IN_INIT:
+        case var _ when SEQUENCE == SEQ_SKATE_PARK_IN_INIT:
             // On the first entry, the park clip plays to frame 61 and then rests on frame 15.
             if( park.currentFrame>61 )
             {
@@ -600,7 +599,7 @@ public partial class ShopScreen : MonoBehaviour
             }
             break;
         //shop
-        case SEQ_SHOP_BOXSELECT_OUT:
+        case var _ when SEQUENCE == SEQ_SHOP_BOXSELECT_OUT:
             if(box_select.currentFrame>=10){
                 box_select.gotoAndStop(10);
                 box_select.x = 10000;
@@ -637,7 +636,7 @@ public partial class ShopScreen : MonoBehaviour
                 tab_shop.gotoAndPlay(2);
             }
             break;
-        case SEQ_SHOP_COINSELECT_IN:
+        case var _ when SEQUENCE == SEQ_SHOP_COINSELECT_IN:
             // The tween plays frames 11 to 20. A frame below 11 means it looped, which also counts
             // as done.
             if(coin_select.currentFrame==20||coin_select.currentFrame<11){
@@ -647,7 +646,7 @@ public partial class ShopScreen : MonoBehaviour
                 flgMotion = false;
             }
             break;
-        case SEQ_SHOP_COINSELECT:
+        case var _ when SEQUENCE == SEQ_SHOP_COINSELECT:
             // Purchase status is checked each frame while a coin purchase is in progress. Any
             // result other than "success" or "failed" means the check runs again on the next
             // frame.
@@ -662,7 +661,7 @@ public partial class ShopScreen : MonoBehaviour
                 }
             }
             break;  
-        case SEQ_SHOP_COINSELECT_OUT:
+        case var _ when SEQUENCE == SEQ_SHOP_COINSELECT_OUT:
             if(coin_select.currentFrame>=10){
                 coin_select.gotoAndStop(10);
                 tab_shop.gotoAndStop(20);
@@ -672,16 +671,16 @@ public partial class ShopScreen : MonoBehaviour
                 SEQUENCE = SEQ_SHOP_BOXSELECT_IN;
             }
             break;
-        case SEQ_SHOP_BOXSELECT_IN:
+        case var _ when SEQUENCE == SEQ_SHOP_BOXSELECT_IN:
             if(box_select.currentFrame==20||box_select.currentFrame<11){
                 box_select.gotoAndStop(20);
                 SEQUENCE = SEQ_SHOP_DEF;
                 flgMotion = false;
             }
             break;
-        case SEQ_SHOP_DEF:
+        case var _ when SEQUENCE == SEQ_SHOP_DEF:
             break;  
-        case SEQ_SHOP_BOX100_CHANGE:
+        case var _ when SEQUENCE == SEQ_SHOP_BOX100_CHANGE:
             if(box100.currentFrame>=9){
                 box100.gotoAndStop(9);
                 box1000.gotoAndStop(1);
@@ -692,7 +691,7 @@ public partial class ShopScreen : MonoBehaviour
                 flgMotion = false;
             }
             break;
-        case SEQ_SHOP_BOX1000_CHANGE:
+        case var _ when SEQUENCE == SEQ_SHOP_BOX1000_CHANGE:
             if(box1000.currentFrame>=9){
                 box1000.gotoAndStop(9);
                 box100.gotoAndStop(1);
@@ -703,7 +702,7 @@ public partial class ShopScreen : MonoBehaviour
                 flgMotion = false;
             }
             break;
-        case SEQ_SHOP_SEEITEMS_IN:
+        case var _ when SEQUENCE == SEQ_SHOP_SEEITEMS_IN:
             // The view and list are set every frame until the list motion reaches frame 15. Only
             // then does the sequence move on.
             if(items_view.currentFrame>=18||items_view.currentFrame<11){
@@ -719,7 +718,7 @@ public partial class ShopScreen : MonoBehaviour
                 }
             }
             break;
-        case SEQ_SHOP_SEEITEMS_OUT:
+        case var _ when SEQUENCE == SEQ_SHOP_SEEITEMS_OUT:
             if(items_view.currentFrame>=10){
                 items_view.gotoAndStop(10);
                 items_list.gotoAndStop(10);
@@ -735,14 +734,14 @@ public partial class ShopScreen : MonoBehaviour
                 Resources.UnloadUnusedAssets ();
             }
             break;
-        case SEQ_SHOP_GET:
+        case var _ when SEQUENCE == SEQ_SHOP_GET:
             if(tab_shop.currentFrame>=12){
                 tab_shop.gotoAndStop(11);
                 flgRnd = false;
                 SEQUENCE = SEQ_SHOP_GOT;
             }
             break;
-        case SEQ_SHOP_GOT:
+        case var _ when SEQUENCE == SEQ_SHOP_GOT:
             // flgRnd makes sure the prize is drawn only once for each box opening, even though
             // this frame check stays true on later frames.
             if(box_get.currentFrame>=60&&!flgRnd){
@@ -791,7 +790,7 @@ public partial class ShopScreen : MonoBehaviour
             }
             break;
         //profile
-        case SEQ_PROFILE_DEF:
+        case var _ when SEQUENCE == SEQ_PROFILE_DEF:
             if(flgRotSkater){
                 // The model turns 1 degree a frame around Y while rotation is on. The same step is
                 // repeated in every profile sequence so that turning continues during transitions.
@@ -803,7 +802,7 @@ public partial class ShopScreen : MonoBehaviour
                 skater_wear.transform.rotation = quate;
             }
             break;
-        case SEQ_PROFILE_TEXTURE:
+        case var _ when SEQUENCE == SEQ_PROFILE_TEXTURE:
             if(flgRotSkater){
                 float nowVol = skater_wear.transform.rotation.eulerAngles.y-1;
                 Quaternion quate = skater_wear.transform.rotation;
@@ -813,7 +812,7 @@ public partial class ShopScreen : MonoBehaviour
                 skater_wear.transform.rotation = quate;
             }
             break;
-        case SEQ_PROFILE_MATERIAL_OUT:
+        case var _ when SEQUENCE == SEQ_PROFILE_MATERIAL_OUT:
             if(flgRotSkater){
                 float nowVol = skater_wear.transform.rotation.eulerAngles.y-1;
                 Quaternion quate = skater_wear.transform.rotation;
@@ -837,7 +836,7 @@ public partial class ShopScreen : MonoBehaviour
                 SEQUENCE = SEQ_PROFILE_TEXTURE_IN;
             }
             break;
-        case SEQ_PROFILE_TEXTURE_IN:
+        case var _ when SEQUENCE == SEQ_PROFILE_TEXTURE_IN:
             if(flgRotSkater){
                 float nowVol = skater_wear.transform.rotation.eulerAngles.y-1;
                 Quaternion quate = skater_wear.transform.rotation;
@@ -854,7 +853,7 @@ public partial class ShopScreen : MonoBehaviour
                 flgMotion = false;
             }
             break;
-        case SEQ_PROFILE_TEXTURE_OUT:
+        case var _ when SEQUENCE == SEQ_PROFILE_TEXTURE_OUT:
             if(flgRotSkater){
                 float nowVol = skater_wear.transform.rotation.eulerAngles.y-1;
                 Quaternion quate = skater_wear.transform.rotation;
@@ -877,7 +876,7 @@ public partial class ShopScreen : MonoBehaviour
                 SEQUENCE = SEQ_PROFILE_MATERIAL_IN;
             }
             break;
-        case SEQ_PROFILE_MATERIAL_IN:
+        case var _ when SEQUENCE == SEQ_PROFILE_MATERIAL_IN:
             if(flgRotSkater){
                 float nowVol = skater_wear.transform.rotation.eulerAngles.y-1;
                 Quaternion quate = skater_wear.transform.rotation;

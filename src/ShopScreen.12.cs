@@ -2,18 +2,11 @@ using System;
 using System.Security;
 using System.Security.Permissions;
 using UnityEngine;
-using pumpkin;
-using Id;
 using Boo.Lang.Runtime;
-using SimpleSQL;
 using UnityScript.Lang;
 using pumpkin.display;
 using pumpkin.swf;
-using Shop_Module;
-using Achievement_Module;
 using System.Xml.Serialization;
-using Mono.Xml;
-using SmartLocalization;
 
 public partial class ShopScreen : MonoBehaviour
 {

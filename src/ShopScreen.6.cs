@@ -1,8 +1,5 @@
 using pumpkin.display;
 using pumpkin.events;
-using pumpkin.printing;
-using pumpkin.text;
-using pumpkin.geom;
 using pumpkin.swf;
 using System;
 using UnityEngine;

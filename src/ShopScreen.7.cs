@@ -14,7 +14,7 @@ using pumpkin.swf;
 		/// </summary>
 		public virtual void toTabShop(MouseEvent e)
 		{
-			if (flgMotion || flgQuit != 0 || loading.x == this.x_loading)
+			if (flgMotion || flgQuit != 0 || loading.x == x_loading)
 			{
 				return;
 			}
@@ -107,7 +107,7 @@ using pumpkin.swf;
 		/// </summary>
 		public virtual void toTabProfile(MouseEvent e)
 		{
-			if (flgMotion || flgQuit != 0 || loading.x == this.x_loading)
+			if (flgMotion || flgQuit != 0 || loading.x == x_loading)
 			{
 				return;
 			}
@@ -187,7 +187,7 @@ using pumpkin.swf;
 			// unconfirmed try-on, and then the material is refreshed to match.
 			for (var i = 0; i < 5; i++)
 			{
-				this.db.tryEquipIndex[i] = this.db.currentEquipIndex[i];
+				GameData.tryEquipIndex[i] = GameData.currentEquipIndex[i];
 			}
 			this.updateMaterial();
 
@@ -212,7 +212,7 @@ using pumpkin.swf;
 			
 			if (SEQUENCE == SEQ_SKATE_PARK_TUTOR)
 			{
-				this.desidePark = DESIDE_TUTOR;
+				desidePark = DESIDE_TUTOR;
 				park.play();
 				SEQUENCE = SEQ_SKATE_PARK_OUT;
 				got_b.gotoAndStop(1);
@@ -221,7 +221,7 @@ using pumpkin.swf;
 
 				// The tutorial uses only gotBonus[0], on the got_t mark. Frame = value + 1, so a
 				// value of 0 shows frame 1.
-				got_t.gotoAndStop(this.db.gotBonus[0] + 1);
+				got_t.gotoAndStop(GameData.gotBonus[0] + 1);
 				flgMotion = true;
 			}
 			else
@@ -252,23 +252,23 @@ using pumpkin.swf;
 			mode_bmotion.gotoAndStop(2);
 			// mode_bcmotion shows frame 9 whenever lastParkCoin is below 50. Otherwise it shows
 			// the frame matching this park (2 to 8).
-			if(db.lastParkCoin < 50)
+			if(GameData.lastParkCoin < 50)
 				mode_bcmotion.gotoAndStop(9);
 			else
 				mode_bcmotion.gotoAndStop(2);
 			
 			if (SEQUENCE == SEQ_SKATE_PARK_SUNNY)
 			{
-				this.desidePark = DESIDE_SUNNY;
+				desidePark = DESIDE_SUNNY;
 				park.play();
 				SEQUENCE = SEQ_SKATE_PARK_OUT;
 				got_t.gotoAndStop(1);
 
 				// Each park owns three consecutive gotBonus entries in b, a, s order: Sunny 1-3,
 				// Night 4-6, Big 7-9, Sea 10-12, Steel 13-15, Garden 16-18.
-				got_b.gotoAndStop(this.db.gotBonus[1] + 1);
-				got_a.gotoAndStop(this.db.gotBonus[2] + 1);
-				got_s.gotoAndStop(this.db.gotBonus[3] + 1);
+				got_b.gotoAndStop(GameData.gotBonus[1] + 1);
+				got_a.gotoAndStop(GameData.gotBonus[2] + 1);
+				got_s.gotoAndStop(GameData.gotBonus[3] + 1);
 				
 				flgMotion = true;
 			}
@@ -297,20 +297,20 @@ using pumpkin.swf;
 			}
 
 			mode_bmotion.gotoAndStop(3);
-			if(db.lastParkCoin < 50)
+			if(GameData.lastParkCoin < 50)
 				mode_bcmotion.gotoAndStop(9);
 			else
 				mode_bcmotion.gotoAndStop(3);
 
 			if (SEQUENCE == SEQ_SKATE_PARK_NIGHT)
 			{
-				this.desidePark = DESIDE_NIGHT;
+				desidePark = DESIDE_NIGHT;
 				park.play();
 				SEQUENCE = SEQ_SKATE_PARK_OUT;
 				got_t.gotoAndStop(1);
-				got_b.gotoAndStop(this.db.gotBonus[4] + 1);
-				got_a.gotoAndStop(this.db.gotBonus[5] + 1);
-				got_s.gotoAndStop(this.db.gotBonus[6] + 1);
+				got_b.gotoAndStop(GameData.gotBonus[4] + 1);
+				got_a.gotoAndStop(GameData.gotBonus[5] + 1);
+				got_s.gotoAndStop(GameData.gotBonus[6] + 1);
 				flgMotion = true;
 			}
 			else
@@ -339,20 +339,20 @@ using pumpkin.swf;
 
 			mode_bmotion.gotoAndStop(4);
 			
-			if(db.lastParkCoin < 50)
+			if(GameData.lastParkCoin < 50)
 				mode_bcmotion.gotoAndStop(9);
 			else
 				mode_bcmotion.gotoAndStop(4);
 			
 			if (SEQUENCE == SEQ_SKATE_PARK_BIG)
 			{
-				this.desidePark = DESIDE_BIG;
+				desidePark = DESIDE_BIG;
 				park.play();
 				SEQUENCE = SEQ_SKATE_PARK_OUT;
 				got_t.gotoAndStop(1);
-				got_b.gotoAndStop(this.db.gotBonus[7] + 1);
-				got_a.gotoAndStop(this.db.gotBonus[8] + 1);
-				got_s.gotoAndStop(this.db.gotBonus[9] + 1);
+				got_b.gotoAndStop(GameData.gotBonus[7] + 1);
+				got_a.gotoAndStop(GameData.gotBonus[8] + 1);
+				got_s.gotoAndStop(GameData.gotBonus[9] + 1);
 				flgMotion = true;
 			}
 			else
@@ -381,20 +381,20 @@ using pumpkin.swf;
 
 			mode_bmotion.gotoAndStop(5);
 			
-			if(db.lastParkCoin < 50)
+			if(GameData.lastParkCoin < 50)
 				mode_bcmotion.gotoAndStop(9);
 			else
 				mode_bcmotion.gotoAndStop(5);
 			
 			if (SEQUENCE == SEQ_SKATE_PARK_SEA)
 			{
-				this.desidePark = DESIDE_SEA;
+				desidePark = DESIDE_SEA;
 				park.play();
 				SEQUENCE = SEQ_SKATE_PARK_OUT;
 				got_t.gotoAndStop(1);
-				got_b.gotoAndStop(this.db.gotBonus[10] + 1);
-				got_a.gotoAndStop(this.db.gotBonus[11] + 1);
-				got_s.gotoAndStop(this.db.gotBonus[12] + 1);
+				got_b.gotoAndStop(GameData.gotBonus[10] + 1);
+				got_a.gotoAndStop(GameData.gotBonus[11] + 1);
+				got_s.gotoAndStop(GameData.gotBonus[12] + 1);
 				flgMotion = true;
 			}
 			else
@@ -423,20 +423,20 @@ using pumpkin.swf;
 
 			mode_bmotion.gotoAndStop(6);
 			
-			if(db.lastParkCoin < 50)
+			if(GameData.lastParkCoin < 50)
 				mode_bcmotion.gotoAndStop(9);
 			else
 				mode_bcmotion.gotoAndStop(6);
 			
 			if (SEQUENCE == SEQ_SKATE_PARK_STEEL)
 			{
-				this.desidePark = DESIDE_STEEL;
+				desidePark = DESIDE_STEEL;
 				park.play();
 				SEQUENCE = SEQ_SKATE_PARK_OUT;
 				got_t.gotoAndStop(1);
-				got_b.gotoAndStop(this.db.gotBonus[13] + 1);
-				got_a.gotoAndStop(this.db.gotBonus[14] + 1);
-				got_s.gotoAndStop(this.db.gotBonus[15] + 1);
+				got_b.gotoAndStop(GameData.gotBonus[13] + 1);
+				got_a.gotoAndStop(GameData.gotBonus[14] + 1);
+				got_s.gotoAndStop(GameData.gotBonus[15] + 1);
 				flgMotion = true;
 			}
 			else
@@ -465,20 +465,20 @@ using pumpkin.swf;
 
 			mode_bmotion.gotoAndStop(7);
 			
-			if(db.lastParkCoin < 50)
+			if(GameData.lastParkCoin < 50)
 				mode_bcmotion.gotoAndStop(9);
 			else
 				mode_bcmotion.gotoAndStop(7);
 			
 			if (SEQUENCE == SEQ_SKATE_PARK_GARDEN)
 			{
-				this.desidePark = DESIDE_GARDEN;
+				desidePark = DESIDE_GARDEN;
 				park.play();
 				SEQUENCE = SEQ_SKATE_PARK_OUT;
 				got_t.gotoAndStop(1);
-				got_b.gotoAndStop(this.db.gotBonus[16] + 1);
-				got_a.gotoAndStop(this.db.gotBonus[17] + 1);
-				got_s.gotoAndStop(this.db.gotBonus[18] + 1);
+				got_b.gotoAndStop(GameData.gotBonus[16] + 1);
+				got_a.gotoAndStop(GameData.gotBonus[17] + 1);
+				got_s.gotoAndStop(GameData.gotBonus[18] + 1);
 				flgMotion = true;
 			}
 			else
@@ -507,21 +507,21 @@ using pumpkin.swf;
 
 			mode_bmotion.gotoAndStop(8);
 
-			if(db.lastParkCoin < 50)
+			if(GameData.lastParkCoin < 50)
 				mode_bcmotion.gotoAndStop(9);
 			else
 				mode_bcmotion.gotoAndStop(8);
 			
 			if (SEQUENCE == SEQ_SKATE_PARK_UPPER)
 			{
-				this.desidePark = DESIDE_UPPER;
+				desidePark = DESIDE_UPPER;
 				park.play();
 				SEQUENCE = SEQ_SKATE_PARK_OUT;
 				got_t.gotoAndStop(1);
 				// Upper reads 20-22, so entry 19 is not read by any park here.
-				got_b.gotoAndStop(this.db.gotBonus[20] + 1);
-				got_a.gotoAndStop(this.db.gotBonus[21] + 1);
-				got_s.gotoAndStop(this.db.gotBonus[22] + 1);
+				got_b.gotoAndStop(GameData.gotBonus[20] + 1);
+				got_a.gotoAndStop(GameData.gotBonus[21] + 1);
+				got_s.gotoAndStop(GameData.gotBonus[22] + 1);
 				flgMotion = true;
 			}
 			else
@@ -552,26 +552,26 @@ using pumpkin.swf;
 
 			// Event courses have separate mode_bmotion frames per language. The "jp" frame is
 			// always the even one, one above the other.
-			if (db.language == "jp") {
+			if (GameData.language == "jp") {
 				mode_bmotion.gotoAndStop(10);
 			} else {
 				mode_bmotion.gotoAndStop(9);
 			}
 		
-			if(db.ep >= 1000)
-			  if(db.eventPlayCount >= 2)
-				if(db.language == "jp")
+			if(GameData.ep >= 1000)
+			  if(GameData.eventPlayCount >= 2)
+				if(GameData.language == "jp")
 					mode_bcmotion.gotoAndStop(16);
 				else
 					mode_bcmotion.gotoAndStop(15);
 			  else
 				mode_bcmotion.gotoAndStop(14);
-			else if(db.eventPlayCount >= 3)
-				if(db.language == "jp")
+			else if(GameData.eventPlayCount >= 3)
+				if(GameData.language == "jp")
 					mode_bcmotion.gotoAndStop(13);
 				else
 					mode_bcmotion.gotoAndStop(12);
-			else if(db.flgBoost)
+			else if(GameData.flgBoost)
 				mode_bcmotion.gotoAndStop(11);
 			else
 				mode_bcmotion.gotoAndStop(10);
@@ -580,7 +580,7 @@ using pumpkin.swf;
 			// achieve.
 			if (SEQUENCE == SEQ_EVENT_PARK_TIMEATTACK)
 			{
-				this.desidePark = DESIDE_TIMEATTACK;
+				desidePark = DESIDE_TIMEATTACK;
 				parkevent.play();
 				achieve.play();
 				SEQUENCE = SEQ_EVENT_PARK_OUT;
@@ -605,33 +605,33 @@ using pumpkin.swf;
 				return;
 			}
 
-			if (db.language == "jp") {
+			if (GameData.language == "jp") {
 				mode_bmotion.gotoAndStop(12);
 			} else {
 				mode_bmotion.gotoAndStop(11);
 			}
 
-			if(db.ep >= 1000)
-			  if(db.eventPlayCount >= 2)
-				if(db.language == "jp")
+			if(GameData.ep >= 1000)
+			  if(GameData.eventPlayCount >= 2)
+				if(GameData.language == "jp")
 					mode_bcmotion.gotoAndStop(16);
 				else
 					mode_bcmotion.gotoAndStop(15);
 			  else
 				mode_bcmotion.gotoAndStop(14);
-			else if(db.eventPlayCount >= 3)
-				if(db.language == "jp")
+			else if(GameData.eventPlayCount >= 3)
+				if(GameData.language == "jp")
 					mode_bcmotion.gotoAndStop(13);
 				else
 					mode_bcmotion.gotoAndStop(12);
-			else if(db.flgBoost)
+			else if(GameData.flgBoost)
 				mode_bcmotion.gotoAndStop(11);
 			else
 				mode_bcmotion.gotoAndStop(10);
 			
 			if (SEQUENCE == SEQ_EVENT_PARK_ACROSS)
 			{
-				this.desidePark = DESIDE_ACROSS;
+				desidePark = DESIDE_ACROSS;
 				parkevent.play();
 				achieve.play();
 				SEQUENCE = SEQ_EVENT_PARK_OUT;
@@ -657,33 +657,33 @@ using pumpkin.swf;
 				return;
 			}
 
-			if (db.language == "jp") {
+			if (GameData.language == "jp") {
 				mode_bmotion.gotoAndStop(14);
 			} else {
 				mode_bmotion.gotoAndStop(13);
 			}
 			
-			if(db.ep >= 1000)
-			  if(db.eventPlayCount >= 2)
-				if(db.language == "jp")
+			if(GameData.ep >= 1000)
+			  if(GameData.eventPlayCount >= 2)
+				if(GameData.language == "jp")
 					mode_bcmotion.gotoAndStop(16);
 				else
 					mode_bcmotion.gotoAndStop(15);
 			  else
 				mode_bcmotion.gotoAndStop(14);
-			else if(db.eventPlayCount >= 3)
-				if(db.language == "jp")
+			else if(GameData.eventPlayCount >= 3)
+				if(GameData.language == "jp")
 					mode_bcmotion.gotoAndStop(13);
 				else
 					mode_bcmotion.gotoAndStop(12);
-			else if(db.flgBoost)
+			else if(GameData.flgBoost)
 				mode_bcmotion.gotoAndStop(11);
 			else
 				mode_bcmotion.gotoAndStop(10);
 			
 			if (SEQUENCE == SEQ_EVENT_PARK_DOWNHILL)
 			{
-				this.desidePark = DESIDE_DOWNHILL;
+				desidePark = DESIDE_DOWNHILL;
 				parkevent.play();
 				achieve.play();
 				SEQUENCE = SEQ_EVENT_PARK_OUT;
@@ -706,7 +706,7 @@ using pumpkin.swf;
 		/// </summary>
 		public virtual void toStart(MouseEvent e)
 		{
-			if (flgMotion || flgQuit != 0 || loading.x == this.x_loading ||  db.currentHaveCoin >= 9999999)
+			if (flgMotion || flgQuit != 0 || loading.x == x_loading ||  GameData.currentHaveCoin >= 9999999)
 			{
 				return;
 			}
@@ -714,17 +714,17 @@ using pumpkin.swf;
 			{
 				// In event mode, start shows alert 5 instead when a have-list holds exactly 30
 				// entries and ep falls in the range listed for it.
-				if (this.db.currentHavePants.length == 30 && this.db.ep < 10)
+				if (GameData.currentHavePants.length == 30 && GameData.ep < 10)
 				{
 					this.putOkAlert(5);
 					return ;
 				}
-				if (this.db.currentHaveShirts.length == 30 && this.db.ep >= 40 && this.db.ep < 70)
+				if (GameData.currentHaveShirts.length == 30 && GameData.ep >= 40 && GameData.ep < 70)
 				{
 					this.putOkAlert(5);
 					return ;
 				}
-				if (this.db.currentHaveBoard.length == 30 && ((this.db.ep >= 10 && this.db.ep < 40) ||(this.db.ep >= 770 && this.db.ep < 800)))
+				if (GameData.currentHaveBoard.length == 30 && ((GameData.ep >= 10 && GameData.ep < 40) ||(GameData.ep >= 770 && GameData.ep < 800)))
 				{
 					this.putOkAlert(5);
 					return ;
@@ -738,12 +738,12 @@ using pumpkin.swf;
 			{
 				// From skate mode, start always runs the tutorial. From event mode it runs the
 				// confirmed event course.
-				this.desideMode = DESIDE_TUTOR;
+				desideMode = DESIDE_TUTOR;
 				SEQUENCE = SEQ_SKATE_MODE_OUT;
 			}
 			else if (SEQUENCE == SEQ_EVENT_MODE)
 			{
-				this.desideMode = this.desidePark;
+				desideMode = desidePark;
 				SEQUENCE = SEQ_EVENT_MODE_OUT;
 			}
 
@@ -754,37 +754,37 @@ using pumpkin.swf;
 		{
 			// Score attack is only for regular parks. The tutorial and all event courses are
 			// rejected here.
-			if (flgMotion || flgQuit != 0 || loading.x == this.x_loading || this.desidePark == DESIDE_TUTOR || this.desidePark == DESIDE_TIMEATTACK || this.desidePark == DESIDE_ACROSS || this.desidePark == DESIDE_DOWNHILL)
+			if (flgMotion || flgQuit != 0 || loading.x == x_loading || desidePark == DESIDE_TUTOR || desidePark == DESIDE_TIMEATTACK || desidePark == DESIDE_ACROSS || desidePark == DESIDE_DOWNHILL)
 			{
 				return;
 			}
 			// For a park whose gotBonus "s" entry is still 0, a full (30-entry) have-list for that
 			// park's item kind shows alert 5 instead of starting.
-			if (this.db.currentHaveShirts.length == 30 && this.desidePark == DESIDE_NIGHT  && this.db.gotBonus[6] == 0)
+			if (GameData.currentHaveShirts.length == 30 && desidePark == DESIDE_NIGHT  && GameData.gotBonus[6] == 0)
 			{
 				this.putOkAlert(5);
 			}
-			else if (this.db.currentHavePants.length == 30 && this.desidePark == DESIDE_SUNNY  && this.db.gotBonus[3] == 0)
+			else if (GameData.currentHavePants.length == 30 && desidePark == DESIDE_SUNNY  && GameData.gotBonus[3] == 0)
 			{
 				this.putOkAlert(5);
 			}
-			else if (this.db.currentHaveBoard.length == 30 && this.desidePark == DESIDE_BIG  && this.db.gotBonus[9] == 0)
+			else if (GameData.currentHaveBoard.length == 30 && desidePark == DESIDE_BIG  && GameData.gotBonus[9] == 0)
 			{
 				this.putOkAlert(5);
 			}
-			else if (this.db.currentHavePants.length == 30 && this.desidePark == DESIDE_SEA  && this.db.gotBonus[12] == 0)
+			else if (GameData.currentHavePants.length == 30 && desidePark == DESIDE_SEA  && GameData.gotBonus[12] == 0)
 			{
 				this.putOkAlert(5);
 			}
-			else if (this.db.currentHaveShirts.length == 30 && this.desidePark == DESIDE_STEEL  && this.db.gotBonus[15] == 0)
+			else if (GameData.currentHaveShirts.length == 30 && desidePark == DESIDE_STEEL  && GameData.gotBonus[15] == 0)
 			{
 				this.putOkAlert(5);
 			}
-			else if (this.db.currentHaveBoard.length == 30 && this.desidePark == DESIDE_GARDEN  && this.db.gotBonus[18] == 0)
+			else if (GameData.currentHaveBoard.length == 30 && desidePark == DESIDE_GARDEN  && GameData.gotBonus[18] == 0)
 			{
 				this.putOkAlert(5);
 			}
-			else if (this.db.currentHaveShoes.length == 30 && this.desidePark == DESIDE_UPPER  && this.db.gotBonus[22] == 0)
+			else if (GameData.currentHaveShoes.length == 30 && desidePark == DESIDE_UPPER  && GameData.gotBonus[22] == 0)
 			{
 				this.putOkAlert(5);
 			}
@@ -792,11 +792,11 @@ using pumpkin.swf;
 			{
 				// This coin ceiling check repeats the one in toStart, so score attack cannot start
 				// at 9999999 or more coins either.
-				if (db.currentHaveCoin >= 9999999) { return; } 
+				if (GameData.currentHaveCoin >= 9999999) { return; } 
 				
 				mode_score.gotoAndPlay(2);
 				mode.gotoAndPlay(14);
-				this.desideMode = DESIDE_SCORE;
+				desideMode = DESIDE_SCORE;
 				SEQUENCE = SEQ_SKATE_MODE_OUT;
 
 				flgMotion = true;
@@ -805,14 +805,14 @@ using pumpkin.swf;
 
 		public virtual void toFreeRide(MouseEvent e)
 		{
-			if (flgMotion || flgQuit != 0 || loading.x == this.x_loading || this.desidePark == DESIDE_TUTOR || this.desidePark == DESIDE_TIMEATTACK || this.desidePark == DESIDE_ACROSS || this.desidePark == DESIDE_DOWNHILL)
+			if (flgMotion || flgQuit != 0 || loading.x == x_loading || desidePark == DESIDE_TUTOR || desidePark == DESIDE_TIMEATTACK || desidePark == DESIDE_ACROSS || desidePark == DESIDE_DOWNHILL)
 			{
 				return;
 			}
 			
 			mode_free.gotoAndPlay(2);
 			mode.gotoAndPlay(14);
-			this.desideMode = DESIDE_FREE;
+			desideMode = DESIDE_FREE;
 			SEQUENCE = SEQ_SKATE_MODE_OUT;
 
 			flgMotion = true;
@@ -820,15 +820,15 @@ using pumpkin.swf;
 
 		public virtual void toRanking(MouseEvent e)
 		{
-			if (flgMotion || flgQuit != 0 || loading.x == this.x_loading || this.desidePark == DESIDE_TUTOR)
+			if (flgMotion || flgQuit != 0 || loading.x == x_loading || desidePark == DESIDE_TUTOR)
 			{
 				return;
 			}
 
 			// If the chosen park or course has no score or record yet, a notice is shown instead:
 			// 37 for event courses, 36 for parks.
-			var oDESIDE_PARK = this.desidePark;
-			if ((oDESIDE_PARK == DESIDE_SUNNY && db.scoreSunny == 0) || (oDESIDE_PARK == DESIDE_NIGHT && db.scoreNight == 0) || (oDESIDE_PARK == DESIDE_BIG && db.scoreBig == 0) || (oDESIDE_PARK == DESIDE_SEA && db.scoreSea == 0) || (oDESIDE_PARK == DESIDE_STEEL && db.scoreSteel == 0) || (oDESIDE_PARK == DESIDE_GARDEN && db.scoreGarden == 0) || (oDESIDE_PARK == DESIDE_UPPER && db.scoreUpper == 0) || (oDESIDE_PARK == DESIDE_TIMEATTACK && db.recordTimeattack == 0) || (oDESIDE_PARK == DESIDE_ACROSS && db.recordAcross == 0) || (oDESIDE_PARK == DESIDE_DOWNHILL && db.recordDownhill == 0))
+			var oDESIDE_PARK = desidePark;
+			if ((oDESIDE_PARK == DESIDE_SUNNY && GameData.scoreSunny == 0) || (oDESIDE_PARK == DESIDE_NIGHT && GameData.scoreNight == 0) || (oDESIDE_PARK == DESIDE_BIG && GameData.scoreBig == 0) || (oDESIDE_PARK == DESIDE_SEA && GameData.scoreSea == 0) || (oDESIDE_PARK == DESIDE_STEEL && GameData.scoreSteel == 0) || (oDESIDE_PARK == DESIDE_GARDEN && GameData.scoreGarden == 0) || (oDESIDE_PARK == DESIDE_UPPER && GameData.scoreUpper == 0) || (oDESIDE_PARK == DESIDE_TIMEATTACK && GameData.recordTimeattack == 0) || (oDESIDE_PARK == DESIDE_ACROSS && GameData.recordAcross == 0) || (oDESIDE_PARK == DESIDE_DOWNHILL && GameData.recordDownhill == 0))
 			{
 				if (oDESIDE_PARK == DESIDE_TIMEATTACK || oDESIDE_PARK == DESIDE_ACROSS || oDESIDE_PARK == DESIDE_DOWNHILL)
 				{
@@ -849,7 +849,7 @@ using pumpkin.swf;
 				SEQUENCE = SEQ_QUIT;
 				this.quit.gotoAndStop(this.flgQuit);
 			}
-			else if (db.userName == String.Empty)
+			else if (GameData.userName == String.Empty)
 			{
 				mode.gotoAndPlay(14);
 				desideMode = DESIDE_RANK;
@@ -868,13 +868,13 @@ using pumpkin.swf;
 			{
 				// With a name set, the loading overlay is shown and flgRankInfo = 4 is set.
 				showLoadingDb();
-				db.flgRankInfo = 4;	
+				GameData.flgRankInfo = 4;	
 			}
 		}
 
 		public virtual void onPressPark(MouseEvent e)
 		{
-			if (flgMotion || flgQuit != 0 || loading.x == this.x_loading)
+			if (flgMotion || flgQuit != 0 || loading.x == x_loading)
 			{
 				return;
 			}
@@ -888,7 +888,7 @@ using pumpkin.swf;
 
 		public virtual void onMovePark(MouseEvent e)
 		{
-			if (flgMotion || flgQuit != 0 || loading.x == this.x_loading)
+			if (flgMotion || flgQuit != 0 || loading.x == x_loading)
 			{
 				return;
 			}
@@ -901,7 +901,7 @@ using pumpkin.swf;
 			// A move is applied only if the list stays between mode.y at the top and 20 px above
 			// the display bottom. A move past either edge is dropped rather than clamped, so the
 			// list stops at its last in-range position.
-			if (!(movY > mode.y) && !(movY < this.displayHeight - this.park.height - 20))
+			if (!(movY > mode.y) && !(movY < displayHeight - this.park.height - 20))
 			{
 				park.y = movY;
 			}
@@ -909,7 +909,7 @@ using pumpkin.swf;
 
 		public virtual void onUpPark(MouseEvent e)
 		{
-			if (flgMotion || flgQuit != 0 || loading.x == this.x_loading)
+			if (flgMotion || flgQuit != 0 || loading.x == x_loading)
 			{
 				return;
 			}
@@ -970,17 +970,17 @@ using pumpkin.swf;
 		public virtual void onBoost(MouseEvent e)
 		{
 			// Boost is handled only while flgBoost is off.
-			if (db.flgBoost)
+			if (GameData.flgBoost)
 			{
 				return;
 			}
-			if (flgMotion || flgQuit != 0 || loading.x == this.x_loading)
+			if (flgMotion || flgQuit != 0 || loading.x == x_loading)
 			{
 				return;
 			}
 			// Today's event course maps as eventTodayPark 1 = time attack, 2 = across, 0 =
 			// downhill. Only that course opens dialog 13.
-			if ((this.desidePark == DESIDE_TIMEATTACK && this.db.eventTodayPark == 1) || (this.desidePark == DESIDE_ACROSS && this.db.eventTodayPark == 2) || (this.desidePark == DESIDE_DOWNHILL && this.db.eventTodayPark == 0))
+			if ((desidePark == DESIDE_TIMEATTACK && GameData.eventTodayPark == 1) || (desidePark == DESIDE_ACROSS && GameData.eventTodayPark == 2) || (desidePark == DESIDE_DOWNHILL && GameData.eventTodayPark == 0))
 			{
 				this.stage.addChild(this.quit);
 				this.quit.x = this.x_quit;
@@ -996,41 +996,41 @@ using pumpkin.swf;
 
 		public virtual void onGotBonus(MouseEvent e)
 		{
-			if (flgMotion || flgQuit != 0 || loading.x == this.x_loading)
+			if (flgMotion || flgQuit != 0 || loading.x == x_loading)
 			{
 				return;
 			}
 			// Bonus dialog frames start from a base per park. got_b adds 0, got_a adds 1, got_s
 			// adds 2.
-			if (this.desidePark == DESIDE_TUTOR)
+			if (desidePark == DESIDE_TUTOR)
 			{
 				this.flgQuit = 14;
 			}
-			else if (this.desidePark == DESIDE_SUNNY)
+			else if (desidePark == DESIDE_SUNNY)
 			{
 				this.flgQuit = 15;
 			}
-			else if (this.desidePark == DESIDE_NIGHT)
+			else if (desidePark == DESIDE_NIGHT)
 			{
 				this.flgQuit = 18;
 			}
-			else if (this.desidePark == DESIDE_BIG)
+			else if (desidePark == DESIDE_BIG)
 			{
 				this.flgQuit = 21;
 			}
-			else if (this.desidePark == DESIDE_SEA)
+			else if (desidePark == DESIDE_SEA)
 			{
 				this.flgQuit = 24;
 			}
-			else if (this.desidePark == DESIDE_STEEL)
+			else if (desidePark == DESIDE_STEEL)
 			{
 				this.flgQuit = 27;
 			}
-			else if (this.desidePark == DESIDE_GARDEN)
+			else if (desidePark == DESIDE_GARDEN)
 			{
 				this.flgQuit = 30;
 			}
-			else if (this.desidePark == DESIDE_UPPER)
+			else if (desidePark == DESIDE_UPPER)
 			{
 					this.flgQuit = 33;
 			}
@@ -1048,6 +1048,7 @@ using pumpkin.swf;
 				this.flgQuit += 2;
 			}
 			
+			BonusGotButton = (MovieClip)e.currentTarget;
 			this.stage.addChild(this.quit);
 			this.quit.x = this.x_quit;
 			if (SEQUENCE != SEQ_QUIT)
@@ -1078,7 +1079,7 @@ using pumpkin.swf;
 		/// </summary>
 		public virtual void onRollToB(MouseEvent e)
 		{
-			if (flgMotion || flgQuit != 0 || this.loading.x == this.x_loading)
+			if (flgMotion || flgQuit != 0 || loading.x == x_loading)
 			{
 				return;
 			}

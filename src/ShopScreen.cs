@@ -124,6 +124,7 @@ public partial class ShopScreen : MonoBehaviour
 	public MovieClip got_b;
 	public MovieClip got_a;
 	public MovieClip got_s;
+	public MovieClip BonusGotButton;
 	public MovieClip rank_btn;
 	public MovieClip box_select;
 	public MovieClip box100;

@@ -1254,10 +1254,7 @@ public class skater : MonoBehaviour
 							if(absVX < 2 && absVZ < 2)	{
 								if (runAngle == "BD")	showSmooth();
 							}else{
-								// This uses "D" where pipeB also uses "D", not the "B" the A/C
-								// pattern would suggest; the behaviour follows the code as
-								// written.
-								if(runAngle == "BD" && runDirect != "D") showSmooth();
+								if(runAngle == "BD" && runDirect != "B") showSmooth();
 							}
 						}
 						break;

@@ -92,6 +92,8 @@ public partial class ShopScreen : UnityEngine.MonoBehaviour {
 	public override void Main() { }
 }
 namespace CompilerGenerated {
+public delegate void ClickHandler(pumpkin.events.MouseEvent e);
+public delegate void OkClickHandler();
 [System.Serializable]
 internal sealed class DelegateAdapter {
 	protected ClickHandler mouseHandler;
