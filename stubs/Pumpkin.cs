@@ -71,6 +71,7 @@ namespace pumpkin.display
 		/// <summary>Puts the child on top, also when it is a child already.</summary>
 		public DisplayObject addChild(DisplayObject child)
 		{
+			if (child == null) return null;
 			child.parent?.children.Remove(child);
 			children.Add(child);
 			child.parent = this;

@@ -58,7 +58,15 @@ namespace UnityEngine
 		{
 			MethodInfo m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m == null || m.GetParameters().Length != args.Length) return;
-			if (m.Invoke(this, args) is IEnumerator routine) StartCoroutine(routine);
+			try
+			{
+				if (m.Invoke(this, args) is IEnumerator routine) StartCoroutine(routine);
+			}
+			catch (TargetInvocationException e)
+			{
+				// Like Unity, an exception in a script is reported and the frame goes on.
+				Debug.Log("exception in " + GetType().Name + "." + method + ": " + e.InnerException);
+			}
 		}
 	}
 
