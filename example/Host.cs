@@ -167,20 +167,22 @@ public class Host
 		return clip as MovieClip;
 	}
 
-	void Mouse(MovieClip clip, string type, float dy = 0)
+	/// <summary>Where the clip sits on the stage.</summary>
+	static (float, float) StagePosition(DisplayObject clip)
 	{
 		float x = 0, y = 0;
 		for (DisplayObject d = clip; d != null; d = d.parent) { x += d.x; y += d.y; }
-		clip.dispatchEvent(new MouseEvent { type = type, stageX = x, stageY = y + dy });
+		return (x, y);
 	}
+
+	static void Mouse(MovieClip clip, string type, float x, float y) => clip.dispatchEvent(new MouseEvent { type = type, stageX = x, stageY = y });
 
 	public void Tap(string path)
 	{
 		MovieClip clip = Clip(path);
 		if (clip == null) return;
-		Mouse(clip, MouseEvent.MOUSE_DOWN);
-		Mouse(clip, MouseEvent.MOUSE_UP);
-		Mouse(clip, MouseEvent.CLICK);
+		(float x, float y) = StagePosition(clip);
+		foreach (string type in new[] { MouseEvent.MOUSE_DOWN, MouseEvent.MOUSE_UP, MouseEvent.CLICK }) Mouse(clip, type, x, y);
 		Frame();
 	}
 
@@ -188,9 +190,10 @@ public class Host
 	{
 		MovieClip clip = Clip(path);
 		if (clip == null) return;
-		Mouse(clip, MouseEvent.MOUSE_DOWN);
-		for (int i = 1; i <= 5; i++) Mouse(clip, MouseEvent.MOUSE_MOVE, dy * i / 5);
-		Mouse(clip, MouseEvent.MOUSE_UP, dy);
+		(float x, float y) = StagePosition(clip);
+		Mouse(clip, MouseEvent.MOUSE_DOWN, x, y);
+		for (int i = 1; i <= 5; i++) Mouse(clip, MouseEvent.MOUSE_MOVE, x, y + dy * i / 5);
+		Mouse(clip, MouseEvent.MOUSE_UP, x, y + dy);
 		Frame();
 	}
 
