@@ -98,7 +98,7 @@ public class GameData : MonoBehaviour
 		string day = today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 		isWLogBo = get("weekBonus") != week;
 		isDLogBo = get("dayBonus") != day;
-		eventTodayPark = today.DayOfYear % 3;
+		eventTodayPark = DateOnly.FromDateTime(today).DayNumber % 3;
 		ShopScreen.hideLoadingDb();
 		if (language == string.Empty) ShopScreen.selectLanguage();
 		else flgSetDB = true;

@@ -30,7 +30,11 @@ public class Game : IDisposable
 
 	public void Start() => host = new Host(dir, 1280, 720, Path.Combine(AppContext.BaseDirectory, "bundles"), log);
 
-	public void Dispose() => GameData.clock = TimeProvider.System;
+	public void Dispose()
+	{
+		GameData.clock = TimeProvider.System;
+		try { Directory.Delete(dir, true); } catch (IOException) { }
+	}
 
 	public ShopScreen Shop => Host.Find<ShopScreen>("ShopScreen");
 	public skater Skater => Host.Find<skater>("attach");
@@ -52,12 +56,27 @@ public class Game : IDisposable
 	/// <summary>From the menu: a park (its clip name), confirmed, then a mode button, into the scene.</summary>
 	public Game Play(string park = "sunnypark", string mode = "scoreattack")
 	{
-		Tap("SelectPark." + park);
-		Tap("SelectPark." + park);
-		Run(40);
+		Pick("SelectPark." + park);
 		Tap("ModeSelect.motion." + mode);
 		Run(30);
 		return this;
+	}
+
+	/// <summary>Selects and confirms a park or event (its path); the mode panel comes in.</summary>
+	public void Pick(string path)
+	{
+		if (path.StartsWith("SelectParkEvent")) Tap("Tab.tab_event");
+		Tap(path);
+		Tap(path);
+		Run(40);
+	}
+
+	/// <summary>An event from the menu: its clip name, then Start.</summary>
+	public void PlayEvent(string name)
+	{
+		Pick("SelectParkEvent." + name);
+		Tap("ModeSelect.motion.tutorial");
+		Run(20);
 	}
 
 	/// <summary>A touch on a control button at a point given in its own units from its top left.</summary>

@@ -110,9 +110,7 @@ public class MenuTests
 		g.Run(40);
 		Assert.Equal(ShopScreen.SEQ_SKATE_PARK_NIGHT, ShopScreen.SEQUENCE);
 
-		g.Tap("SelectPark.sunnypark");
-		g.Tap("SelectPark.sunnypark");
-		g.Run(40);
+		g.Pick("SelectPark.sunnypark");
 		Assert.Equal(2, g.Shop.mode_motion.currentFrame);
 		g.Tap("ModeSelect.motion.freeride");
 		g.Run(20);
@@ -135,12 +133,10 @@ public class MenuTests
 		using Game g = new Game();
 		g.Menu();
 		g.Tap("Tab.tab_event");
-		Assert.Equal(0, GameData.eventTodayPark);
-		Assert.Equal(1, g.Clip("SelectParkEvent.downhillspin.listbg").currentFrame);
-		Assert.Equal(2, g.Clip("SelectParkEvent.timeattack.listbg").currentFrame);
-		g.Tap("SelectParkEvent.downhillspin");
-		g.Tap("SelectParkEvent.downhillspin");
-		g.Run(40);
+		Assert.Equal(1, GameData.eventTodayPark);
+		Assert.Equal(1, g.Clip("SelectParkEvent.timeattack.listbg").currentFrame);
+		Assert.Equal(2, g.Clip("SelectParkEvent.downhillspin.listbg").currentFrame);
+		g.Pick("SelectParkEvent.timeattack");
 		Assert.Equal(ShopScreen.SEQ_EVENT_MODE, ShopScreen.SEQUENCE);
 
 		GameData.setCoinFluct(-400);
@@ -158,8 +154,8 @@ public class MenuTests
 
 		g.Tap("ModeSelect.motion.tutorial");
 		g.Run(20);
-		Assert.Equal("eventC", g.host.scene);
-		Assert.Equal("downhill", g.Hud.mode);
+		Assert.Equal("eventA", g.host.scene);
+		Assert.Equal("timeattack", g.Hud.mode);
 	}
 
 	[Fact]
@@ -167,9 +163,7 @@ public class MenuTests
 	{
 		using Game g = new Game();
 		g.Menu();
-		g.Tap("SelectPark.sunnypark");
-		g.Tap("SelectPark.sunnypark");
-		g.Run(40);
+		g.Pick("SelectPark.sunnypark");
 		g.Tap("ModeSelect.bt_rank");
 		Assert.Equal(36, g.Shop.flgQuit);
 	}
@@ -177,9 +171,7 @@ public class MenuTests
 	static void ToNameEntry(Game g)
 	{
 		g.Menu();
-		g.Tap("SelectPark.sunnypark");
-		g.Tap("SelectPark.sunnypark");
-		g.Run(40);
+		g.Pick("SelectPark.sunnypark");
 		GameData.setParkRecord(12345);
 		g.Tap("ModeSelect.bt_rank");
 		g.Run(30);
@@ -245,10 +237,7 @@ public class MenuTests
 	{
 		using Game g = new Game();
 		g.Menu();
-		g.Tap("Tab.tab_event");
-		g.Tap("SelectParkEvent.timeattack");
-		g.Tap("SelectParkEvent.timeattack");
-		g.Run(40);
+		g.Pick("SelectParkEvent.timeattack");
 		for (int i = 0; i < 11; i++) RankingServer.Submit(RankingServer.Register("P" + i), "RANK_EVENT_A", 6000 - i * 10);
 		GameData.userId = RankingServer.Register("ME");
 		GameData.userName = "ME";
@@ -274,9 +263,7 @@ public class MenuTests
 	{
 		using Game g = new Game();
 		g.Menu();
-		g.Tap("SelectPark.sunnypark");
-		g.Tap("SelectPark.sunnypark");
-		g.Run(40);
+		g.Pick("SelectPark.sunnypark");
 		g.Tap("ModeSelect.bmotion.got_b");
 		Assert.Equal(15, g.Shop.quit.currentFrame);
 		g.Tap("Quit.t_on");

@@ -169,12 +169,7 @@ public class PlayTests
 	{
 		using Game g = new Game();
 		g.Menu();
-		g.Tap("Tab.tab_event");
-		g.Tap("SelectParkEvent.timeattack");
-		g.Tap("SelectParkEvent.timeattack");
-		g.Run(40);
-		g.Tap("ModeSelect.motion.tutorial");
-		g.Run(20);
+		g.PlayEvent("timeattack");
 		Assert.Equal("timeattack", g.Hud.mode);
 		Assert.Equal(0, g.Skater.timerval.rec);
 		g.Run(150);
@@ -192,12 +187,7 @@ public class PlayTests
 	{
 		using Game g = new Game();
 		g.Menu();
-		g.Tap("Tab.tab_event");
-		g.Tap("SelectParkEvent.acrossthedeck");
-		g.Tap("SelectParkEvent.acrossthedeck");
-		g.Run(40);
-		g.Tap("ModeSelect.motion.tutorial");
-		g.Run(20);
+		g.PlayEvent("acrossthedeck");
 		Vector3 p = g.Skater.Trans.position;
 		g.Skater.Trans.position = new Vector3(366.5f, p.y, p.z);
 		g.Run(1);
@@ -215,12 +205,7 @@ public class PlayTests
 		g.Run(5);
 		g.Tap("Quit.ok");
 		g.Run(30);
-		g.Tap("Tab.tab_event");
-		g.Tap("SelectParkEvent.downhillspin");
-		g.Tap("SelectParkEvent.downhillspin");
-		g.Run(40);
-		g.Tap("ModeSelect.motion.tutorial");
-		g.Run(20);
+		g.PlayEvent("downhillspin");
 		Assert.Equal("downhill", g.Hud.mode);
 		g.Ollie(0.9f, 0.5f, 10);
 		int spin = (int)g.Skater.scoreval.turn;
@@ -230,6 +215,22 @@ public class PlayTests
 		Assert.Equal((spin * 3).ToString("00000"), Host.Digits(g.Hud.aryNumRecTotal));
 		g.Run(2);
 		Assert.Equal((int)g.Hud.spinSum, GameData.recordDownhill);
+	}
+
+	[Fact]
+	public void SkaterSoundsAreSilentAtMuteLevel2()
+	{
+		using Game g = new Game();
+		g.Menu();
+		g.Tap("HeaderSound");
+		g.Tap("HeaderSound");
+		g.Play();
+		g.host.Hit("cube1");
+		Assert.Equal(1, g.Skater.scoreval.cubeCnt);
+		Assert.Null(Host.Find<AudioSource>("SE").lastPlayed);
+		g.Skater.oto.playRail();
+		Assert.True(g.Skater.oto.flgRailPlay);
+		Assert.False(Host.Find<AudioSource>("SE").isPlaying);
 	}
 
 	[Fact]
@@ -280,9 +281,7 @@ public class PlayTests
 	{
 		using Game g = new Game();
 		g.Menu();
-		g.Tap("SelectPark.sunnypark");
-		g.Tap("SelectPark.sunnypark");
-		g.Run(40);
+		g.Pick("SelectPark.sunnypark");
 		g.Tap("ModeSelect.motion.freeride");
 		while (g.host.scene != "ParkA") g.Run(1);
 		g.Run(2);
