@@ -20,6 +20,7 @@ public class Host
 	readonly Dictionary<int, Touch> fingers = new Dictionary<int, Touch>();
 	public string scene;
 	public bool quit;
+	int ramps;
 
 	public Host(string dataDir, int width, int height, string bundleDir, TextWriter output)
 	{
@@ -52,6 +53,7 @@ public class Host
 		GameObject.all.Clear();
 		MonoBehaviour.coroutines.Clear();
 		fingers.Clear();
+		ramps = 0;
 		GameObject.building = true;
 		new GameObject("Overlay").AddComponent<MovieClipOverlayCameraBehaviour>();
 		if (name == "SelectArea") BuildMenu();
@@ -220,6 +222,54 @@ public class Host
 		Frame();
 	}
 
+	static readonly string[] Surfaces = { "ground", "bankA", "bankA_light", "bankB", "bankC", "bankD", "pipeA", "pipeB", "pipeC", "pipeD" };
+
+	/// <summary>The play scene's skater, or null (reported) in the menu.</summary>
+	skater Skater()
+	{
+		skater sk = Find<skater>("attach");
+		if (sk == null) Out.WriteLine("no skater in this scene");
+		return sk;
+	}
+
+	/// <summary>
+	/// The skater comes down on a surface of the park: its vertical speed stops, randing judges the
+	/// landing and the skater is on that ground, bank or pipe. Downhill adds the landing to its total.
+	/// </summary>
+	public int Land(string type)
+	{
+		skater sk = Skater();
+		if (sk == null) return 0;
+		if (!Surfaces.Contains(type)) { Out.WriteLine("no surface " + type); return 0; }
+		sk.Rigid.velocity = new Vector3(sk.Rigid.velocity.x, 0, sk.Rigid.velocity.z);
+		int r = sk.randing(type);
+		sk.flgPos = type == "ground" ? sk.POS_GROUND : type.StartsWith("pipe") ? sk.POS_PIPE : sk.POS_BANK;
+		if (sk.uniswfval.mode == "downhill") sk.uniswfval.setRecordTotal(r);
+		Frame();
+		return r;
+	}
+
+	/// <summary>A park object's trigger: a downhill ramp, a rail, the goal line or a tutorial sign.</summary>
+	public void Trigger(string kind, string arg)
+	{
+		skater sk = Skater();
+		if (sk == null) return;
+		uniswf hud = sk.uniswfval;
+		if (kind == "ramp")
+		{
+			ramps++;
+			if (ramps == 1) hud.totalRecordTrigger1 = true;
+			else if (ramps == 2) hud.totalRecordTrigger2 = true;
+			else if (ramps == 3) hud.totalRecordTrigger3 = true;
+		}
+		else if (kind == "rail" && arg == "enter") sk.railEnter();
+		else if (kind == "rail" && arg == "exit") sk.railExit();
+		else if (kind == "goal") sk.timerval.s = -1;
+		else if (kind == "window") hud.putTutorWindow(int.Parse(arg));
+		else throw new ArgumentException(kind);
+		Frame();
+	}
+
 	/// <summary>Runs one command line; false once the program should end.</summary>
 	public bool Command(string line)
 	{
@@ -235,6 +285,10 @@ public class Host
 				case "touch": Touch(int.Parse(w[1]), Enum.Parse<TouchPhase>(w[2], true), float.Parse(w[3]), float.Parse(w[4])); break;
 				case "key" when w[1] == "escape": Key(KeyCode.Escape); break;
 				case "hit": Hit(w[1]); break;
+				case "land": Land(w[1]); break;
+				case "ramp": case "goal": Trigger(w[0], null); break;
+				case "rail": case "window": Trigger(w[0], w[1]); break;
+				case "show" when w.Length > 1: Out.Write(ShowClip(w[1])); break;
 				case "show": Out.Write(Show()); break;
 				case "quit": quit = true; break;
 				default: Out.WriteLine("unknown command: " + line.Trim()); break;
@@ -272,15 +326,39 @@ public class Host
 			s.WriteLine("items " + string.Join("; ", kinds.Select((k, i) =>
 				k + " " + string.Join(",", Enumerable.Range(0, have[i].length).Select(j => have[i][j] + (GameData.currentEquipIndex[i] == j ? "*" : ""))))));
 		}
+		if (menu?.ranking != null && menu.ranking.parent != null && menu.ranking.x != 10000)
+		{
+			s.WriteLine($"ranking board, cursor row {menu.rankCursor.currentFrame - 1}");
+			for (int i = 0; i < 11; i++)
+				s.WriteLine("  |" + new string(Enumerable.Range(0, 21).Select(j => ShopScreen.charName[menu.aryRankN[i, j].currentFrame]).ToArray()) + "|");
+		}
+		if (menu?.setname != null && menu.setname.parent != null && menu.setname.x != 10000)
+			s.WriteLine("name entry |" + new string(menu.aryNameN.Select(n => ShopScreen.charName[n.currentFrame]).ToArray()) + "|");
 		skater sk = Find<skater>("attach");
 		if (sk != null)
 		{
 			uniswf hud = sk.uniswfval;
 			s.WriteLine($"skater at {sk.Trans.position} velocity {sk.Rigid.velocity} flgPos {sk.flgPos} animation {sk.Anim.playing}, camera at {Find<Transform>("MainCamera").position}");
-			s.WriteLine($"mode {hud.mode}, score {Digits(hud.aryNumScore)}, time {Digits(hud.aryNumTime)}, record {Digits(hud.aryNumRec)}, cubes {Digits(hud.aryNumCube)}, timer {sk.timerval.s:0.00}, result frame {(hud.result.x == hud.x_result ? hud.result.currentFrame : 0)}");
+			s.WriteLine($"mode {hud.mode}, score {Digits(hud.aryNumScore)}, time {Digits(hud.aryNumTime)}, record {Digits(hud.aryNumRec)}, cubes {Digits(hud.aryNumCube)}, timer {sk.timerval.s:0.00}, result frame {(hud.result.x == hud.x_result ? hud.result.currentFrame : 0)}, award {hud.isBonus}, replay '{hud.flgPauseAnm}'");
 		}
 		foreach (MovieClip c in MovieClipOverlayCameraBehaviour.instance.stage.children.OfType<MovieClip>())
 			s.WriteLine($"  {c.symbol.Split(':').Last()} x {c.x:0} y {c.y:0} frame {c.currentFrame}{(c.isPlaying ? " playing" : "")}");
+		return s.ToString();
+	}
+
+	/// <summary>The clip at PATH and the clips inside it, each with its instance name and frame.</summary>
+	public string ShowClip(string path)
+	{
+		StringWriter s = new StringWriter();
+		void Write(DisplayObject clip, string name, string indent)
+		{
+			MovieClip m = clip as MovieClip;
+			s.WriteLine($"{indent}{name} frame {m?.currentFrame}{(m != null && m.isPlaying ? " playing" : "")}");
+			if (clip is DisplayObjectContainer c)
+				foreach (DisplayObject child in c.children) Write(child, child.name, indent + "  ");
+		}
+		MovieClip top = Clip(path);
+		if (top != null) Write(top, path, "");
 		return s.ToString();
 	}
 }

@@ -83,14 +83,23 @@ public class Game : IDisposable
 	public void Touch(MovieClip button, TouchPhase phase, float dx, float dy, int finger = 0) =>
 		host.Touch(finger, phase, button.x + dx, Screen.height - (button.y + dy));
 
-	/// <summary>What the park does when the skater comes down: randing, then the surface it is on.</summary>
-	public int Land(string type = "ground")
+	/// <summary>After the result's first tap: the second, the ad, and the daily bonus of the menu.</summary>
+	public void ToMenu()
 	{
-		int r = Skater.randing(type);
-		Skater.flgPos = type == "ground" ? Skater.POS_GROUND : type.StartsWith("pipe") ? Skater.POS_PIPE : Skater.POS_BANK;
-		Run(1);
-		return r;
+		Run(20);
+		Tap("Result");
+		Run(200);
+		Tap("AdendButton");
+		Run(5);
+		Tap("Quit.ok");
+		Run(30);
 	}
+
+	/// <summary>A park object's command: land TYPE, ramp, rail enter/exit, goal, window N.</summary>
+	public void Park(string command) => host.Command(command);
+
+	/// <summary>The skater comes down on a surface; randing's result.</summary>
+	public int Land(string type = "ground") => host.Land(type);
 
 	/// <summary>A finger held on the ollie button for some frames, at a share of its width and height.</summary>
 	public void Ollie(float fx = 0.5f, float fy = 0.5f, int frames = 3)

@@ -124,10 +124,10 @@ public class PlayTests
 
 		before = sc.total;
 		g.Ollie();
-		sk.railEnter();
+		g.Park("rail enter");
 		g.Ollie();
-		sk.railEnter();
-		sk.railExit();
+		g.Park("rail enter");
+		g.Park("rail exit");
 		g.Land();
 		Assert.Equal(before + 200, sc.total);
 
@@ -144,7 +144,7 @@ public class PlayTests
 	{
 		using Game g = new Game();
 		g.Menu().Play("tutorial", "tutorial");
-		g.Hud.putTutorWindow(2);
+		g.Park("window 2");
 		g.Run(20);
 		Assert.Equal(2, g.Hud.tutorial.currentFrame);
 		g.Tap("Tutorial");
@@ -176,8 +176,8 @@ public class PlayTests
 		int rec = g.Skater.timerval.rec;
 		Assert.True(rec > 0);
 		Assert.Equal(rec.ToString("00000"), Host.Digits(g.Hud.aryNumRec));
-		g.Skater.timerval.s = -1;
-		g.Run(2);
+		g.Park("goal");
+		g.Run(1);
 		Assert.Equal(g.Hud.x_result, g.Hud.result.x);
 		Assert.Equal(rec, GameData.recordTimeattack);
 	}
@@ -192,28 +192,24 @@ public class PlayTests
 		g.Skater.Trans.position = new Vector3(366.5f, p.y, p.z);
 		g.Run(1);
 		Assert.Equal("00300", Host.Digits(g.Hud.aryNumRec));
-		g.Skater.timerval.s = -1;
-		g.Run(2);
+		g.Park("goal");
+		g.Run(1);
 		Assert.Equal(300, GameData.recordAcross);
 		g.Run(80);
 		g.Tap("Result");
-		g.Run(20);
-		g.Tap("Result");
-		g.Run(200);
-		g.Tap("AdendButton");
-
-		g.Run(5);
-		g.Tap("Quit.ok");
-		g.Run(30);
+		g.ToMenu();
 		g.PlayEvent("downhillspin");
 		Assert.Equal("downhill", g.Hud.mode);
 		g.Ollie(0.9f, 0.5f, 10);
 		int spin = (int)g.Skater.scoreval.turn;
 		Assert.Equal(spin.ToString("00000"), Host.Digits(g.Hud.aryNumRec));
-		g.Hud.totalRecordTrigger1 = g.Hud.totalRecordTrigger2 = g.Hud.totalRecordTrigger3 = true;
-		for (int i = 0; i < 3; i++) g.Hud.setRecordTotal(1);
+		for (int i = 0; i < 3; i++)
+		{
+			g.Park("ramp");
+			g.Land();
+		}
 		Assert.Equal((spin * 3).ToString("00000"), Host.Digits(g.Hud.aryNumRecTotal));
-		g.Run(2);
+		g.Run(1);
 		Assert.Equal((int)g.Hud.spinSum, GameData.recordDownhill);
 	}
 
