@@ -114,9 +114,26 @@ public class score : MonoBehaviour
 		uniswfval.setResultScore(num/10000%10, num/1000%10, num/100%10, num/10%10, num%10);
 		int coin = cubeCnt * COIN_PER_CUBE;
 		uniswfval.setResultCoin(coin/100%10, coin/10%10, coin%10, string.Empty);
-		uniswfval.setResultClass(num);
+		int classnum = uniswfval.setResultClass(num);
+		if(mode == "tutorial" || mode == "scoreattack") earnBonus(classnum);
 		if(mode != "freeride" && GameData.setParkRecord(num)) uniswfval.res_new.gotoAndStop(2);
 		if(coin > 0) GameData.setCoinFluct(coin);
+	}
+
+	/// <summary>
+	/// The park's first bonus not yet got, in t/b, a, s order: class 5 reaches the tutorial's t or a
+	/// park's b, 6 reaches a and 7 reaches s. At most one a run; setBonus plays it at the result.
+	/// </summary>
+	public virtual void earnBonus(int classnum){
+		int first = new int[] {0, 0, 1, 4, 7, 10, 13, 16, 20}[ShopScreen.desidePark];
+		int count = uniswfval.mode == "tutorial" ? 1 : 3;
+		for(int i = 0; i < count && classnum >= 5 + i; i++){
+			if(GameData.gotBonus[first + i] == 0){
+				uniswfval.isBonus = first + i;
+				GameData.setGotBonus(first + i);
+				return;
+			}
+		}
 	}
 
 	//中断時：スコアアタックでは獲得済みのコインを保持

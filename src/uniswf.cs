@@ -2408,8 +2408,8 @@ public GameObject attach;
 	}
 
 	/// <summary>
-	/// Shows the item's texture and its three parameter values. The texture is a new instance each
-	/// time it is shown.
+	/// Shows the item's texture and its three parameter values, and adds the item to the player's.
+	/// The texture is a new instance each time it is shown.
 	/// </summary>
 	public virtual void setItemResult(int id){
 		Stage stage = MovieClipOverlayCameraBehaviour.instance.stage;
@@ -2421,6 +2421,7 @@ public GameObject attach;
 		items_view_item.graphics.drawRectUV(tex, new Rect(0,0,1,1),new Rect(0,0,500,500));
 
 		setViewParam(id);
+		ShopScreen.setDbGetBox(id);
 	}
 
 	public virtual void setViewParam(int id){

@@ -103,6 +103,34 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void AClass5RunEarnsTheParksBBonusOnceAndItUnlocksTheFish()
+	{
+		using Game g = new Game();
+		g.Menu().Play();
+		g.Skater.scoreval.total = 35000;
+		g.Park("goal");
+		g.Run(80);
+		Assert.Equal(5, g.Hud.res_class.currentFrame);
+		g.Tap("Result");
+		Assert.Equal("fish", g.Hud.flgPauseAnm);
+		g.ToMenu();
+		g.Pick("SelectPark.sunnypark");
+		Assert.Equal(2, g.Clip("ModeSelect.bmotion.got_b").currentFrame);
+
+		g.Tap("ModeSelect.motion.scoreattack");
+		g.Run(30);
+		g.Ollie();
+		g.Land();
+		g.Ollie();
+		Assert.True(g.Skater.Anim["fish"].enabled);
+		g.Skater.scoreval.total = 35000;
+		g.Park("goal");
+		g.Run(1);
+		Assert.Equal(-1, g.Hud.isBonus);
+		Assert.Equal(0, GameData.gotBonus[2]);
+	}
+
+	[Fact]
 	public void TrickPointsCountSpinSmoothLandingAndComboAndATumbleScoresNothing()
 	{
 		using Game g = new Game();
