@@ -137,6 +137,7 @@ public class Host
 		foreach (IEnumerator routine in MonoBehaviour.coroutines.ToList())
 			if (!routine.MoveNext()) MonoBehaviour.coroutines.Remove(routine);
 		foreach (Rigidbody body in GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<Rigidbody>()) body.Step(Time.deltaTime);
+		foreach (Animation anim in GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<Animation>()) anim.Step(Time.deltaTime);
 		foreach (Touch t in fingers.Values.ToList())
 		{
 			if (t.phase == TouchPhase.Ended) fingers.Remove(t.fingerId);
@@ -249,9 +250,10 @@ public class Host
 		return r;
 	}
 
-	/// <summary>A park object's trigger: a downhill ramp, a rail, the goal line or a tutorial sign.</summary>
-	public void Trigger(string kind, string arg)
+	/// <summary>A park object's trigger: a downhill ramp, a rail, a bank's slope, the goal line or a tutorial sign.</summary>
+	public void Trigger(string[] w)
 	{
+		string kind = w[0], arg = w.Length > 1 ? w[1] : null;
 		skater sk = Skater();
 		if (sk == null) return;
 		uniswf hud = sk.uniswfval;
@@ -264,6 +266,9 @@ public class Host
 		}
 		else if (kind == "rail" && arg == "enter") sk.railEnter();
 		else if (kind == "rail" && arg == "exit") sk.railExit();
+		else if (kind == "rail" && arg == "stay") sk.railStay(float.Parse(w[2]), float.Parse(w[3]), float.Parse(w[4]));
+		else if (kind == "tilt" && arg == "off") sk.returnTilt();
+		else if (kind == "tilt") sk.tilt(float.Parse(w[1]), float.Parse(w[2]));
 		else if (kind == "goal") sk.timerval.s = -1;
 		else if (kind == "window") hud.putTutorWindow(int.Parse(arg));
 		else throw new ArgumentException(kind);
@@ -286,8 +291,7 @@ public class Host
 				case "key" when w[1] == "escape": Key(KeyCode.Escape); break;
 				case "hit": Hit(w[1]); break;
 				case "land": Land(w[1]); break;
-				case "ramp": case "goal": Trigger(w[0], null); break;
-				case "rail": case "window": Trigger(w[0], w[1]); break;
+				case "ramp": case "goal": case "rail": case "window": case "tilt": Trigger(w); break;
 				case "show" when w.Length > 1: Out.Write(ShowClip(w[1])); break;
 				case "show": Out.Write(Show()); break;
 				case "quit": quit = true; break;

@@ -308,6 +308,7 @@ namespace UnityEngine
 	{
 		public bool enabled;
 		public float speed = 1;
+		internal float time;
 	}
 
 	public class Animation : Component
@@ -323,11 +324,16 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>A played clip stays enabled until it is stopped or another clip replaces it.</summary>
+		/// <summary>The placeholder length of every clip, in seconds at speed 1 (the art is missing).</summary>
+		public const float length = 1;
+
+		/// <summary>A played clip runs until it ends, is stopped or another clip replaces it; one still playing goes on.</summary>
 		public void Play(string clip)
 		{
+			bool playing = this[clip].enabled;
 			Stop();
 			this[clip].enabled = true;
+			if (!playing) this[clip].time = 0;
 		}
 
 		public void CrossFade(string clip, float fadeLength) => Play(clip);
@@ -335,6 +341,16 @@ namespace UnityEngine
 		public void Stop()
 		{
 			foreach (AnimationState s in states.Values) s.enabled = false;
+		}
+
+		/// <summary>The host's frame: each playing clip runs on at its speed and is no longer enabled at its end.</summary>
+		public void Step(float dt)
+		{
+			foreach (AnimationState s in states.Values.Where(s => s.enabled))
+			{
+				s.time += dt * s.speed;
+				if (s.time >= length) s.enabled = false;
+			}
 		}
 
 		public bool IsPlaying(string clip) => this[clip].enabled;

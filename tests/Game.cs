@@ -95,7 +95,7 @@ public class Game : IDisposable
 		Run(30);
 	}
 
-	/// <summary>A park object's command: land TYPE, ramp, rail enter/exit, goal, window N.</summary>
+	/// <summary>A park object's command: land TYPE, ramp, rail enter/exit/stay, tilt, goal, window N.</summary>
 	public void Park(string command) => host.Command(command);
 
 	/// <summary>The skater comes down on a surface; randing's result.</summary>
@@ -104,8 +104,6 @@ public class Game : IDisposable
 	/// <summary>A finger held on the ollie button for some frames, at a share of its width and height.</summary>
 	public void Ollie(float fx = 0.5f, float fy = 0.5f, int frames = 3)
 	{
-		// The clip of the last landing has played out.
-		if (Skater.flgPos != Skater.POS_RAIL) Skater.Anim.Stop();
 		Touch(Hud.btn_ollie, TouchPhase.Began, Hud.btnPushWidth * fx, Hud.btnPushHeight * fy, 1);
 		Run(frames);
 		Touch(Hud.btn_ollie, TouchPhase.Ended, Hud.btnPushWidth * fx, Hud.btnPushHeight * fy, 1);

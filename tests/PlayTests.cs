@@ -121,6 +121,7 @@ public class PlayTests
 		g.Run(30);
 		g.Ollie();
 		g.Land();
+		g.Run(60);
 		g.Ollie();
 		Assert.True(g.Skater.Anim["fish"].enabled);
 		g.Skater.scoreval.total = 35000;
@@ -143,6 +144,8 @@ public class PlayTests
 		g.Land();
 		Assert.Equal(100 + (int)(turn / 10) * 10, sc.total);
 
+		// Each landing's clip plays out before the next ollie.
+		g.Run(60);
 		int before = sc.total;
 		g.Ollie();
 		sk.Rigid.velocity = new Vector3(0, 0, 3);
@@ -150,21 +153,33 @@ public class PlayTests
 		g.Land("bankA");
 		Assert.Equal(before + 600, sc.total);
 
+		g.Run(60);
 		before = sc.total;
 		g.Ollie();
 		g.Park("rail enter");
 		g.Ollie();
 		g.Park("rail enter");
+		g.Park("rail stay 20 0 1");
+		Assert.Equal(20, sk.Trans.position.x, 2);
+		Assert.Equal(0, sk.Rigid.velocity.x, 2);
 		g.Park("rail exit");
 		g.Land();
 		Assert.Equal(before + 200, sc.total);
 
+		g.Run(60);
 		before = sc.total;
 		g.Ollie();
-		sk.tilt(0, 120);
+		g.Park("tilt 0 120");
 		Assert.Equal(-1, g.Land());
 		Assert.True(sk.Anim["tumble"].enabled);
 		Assert.Equal(before, sc.total);
+
+		// Once the tumble has played out, the skater can push again.
+		g.Park("tilt off");
+		g.Run(90);
+		g.Touch(g.Hud.btn_push, TouchPhase.Began, g.Hud.btnPushWidth / 2, 1);
+		g.Run(10);
+		Assert.True(sk.Rigid.velocity.magnitude > 1);
 	}
 
 	[Fact]
@@ -185,6 +200,7 @@ public class PlayTests
 		g.Land();
 		Assert.True(g.Skater.timerval.s >= 0);
 		g.host.Hit("cube1");
+		g.Run(60);
 		g.Ollie();
 		g.Land();
 		g.Run(1);
