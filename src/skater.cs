@@ -63,7 +63,7 @@ public class skater : MonoBehaviour
 	public int flgTrgOllie;
 	public int preFlgTrg;
 	public int preFlgTrgOllie;
-	public int ollieForceCnt;	//rigidbodyにオーリーの力を加えたフレームカウント。
+	public float ollieForceCnt;	//rigidbodyにオーリーの力を加えたフレームカウント。
 
 	public UnityScript.Lang.Array logTimeAry = new UnityScript.Lang.Array();
 	public UnityScript.Lang.Array logPosAry = new UnityScript.Lang.Array();
@@ -847,7 +847,7 @@ public class skater : MonoBehaviour
 			if(fixFPS > 0.22f)	fixFPS = 0.22f;							//FPS大きくなると浮遊違和感
 			//FPS落ちたオーリーのため
 			Rigid.AddForce(0, OLLIE_HEIGHT * fixFPS, 0);
-			ollieForceCnt += (int)(fixFPS*100);
+			ollieForceCnt += fixFPS*100;
 		}
 	}
 	public virtual void spinRight(){		//ここからスピン

@@ -89,9 +89,10 @@ public class skaterCamera : MonoBehaviour
 			}
 			else
 			{
-				// The skater's heading plus 180; above forward speed 1 another 180 is added, which
-				// brings the camera back to the skater's own heading.
-				TargetYaw = skaterval.Skater.transform.rotation.eulerAngles.y + 180;
+				// The skater's heading plus 180, taken below 360 so one ±36 step below finds the
+				// short way; above forward speed 1 another 180 is added, which brings the camera back
+				// to the skater's own heading.
+				TargetYaw = (skaterval.Skater.transform.rotation.eulerAngles.y + 180) % 360;
 				if (skaterval.forwardSpeed > 1)
 				{
 					if (!skaterval.SkaterModel.GetComponent<Animation>()["rand"].enabled && !skaterval.SkaterModel.GetComponent<Animation>()["back"].enabled && !skaterval.SkaterModel.GetComponent<Animation>()["tumble"].enabled)

@@ -29,6 +29,16 @@ public class PlayTests
 		g.Run(10);
 		Assert.True(sk.Rigid.velocity.magnitude < speed / 2);
 		Assert.True(sk.flgBrake);
+		g.Touch(g.Hud.btn_push, TouchPhase.Ended, w / 2, h - 1);
+
+		// Riding along its facing (as after a half spin) just left of north, with the camera just
+		// right of it: the camera turns the short way.
+		Transform cam = Host.Find<Transform>("MainCamera");
+		sk.Trans.rotation = Quaternion.Euler(0, 350, 0);
+		sk.Rigid.velocity = sk.Trans.forward * 5;
+		cam.rotation = Quaternion.Euler(cam.eulerAngles.x, 5, 0);
+		g.Run(1);
+		Assert.Equal(3.5f, cam.eulerAngles.y, 1);
 	}
 
 	[Fact]
@@ -59,6 +69,23 @@ public class PlayTests
 		g.Touch(g.Hud.btn_ollie, TouchPhase.Began, w * 0.1f, h * 0.1f);
 		Assert.Equal(sk.TRIGGER_OLLIEFRONTLEFT, sk.flgTrgOllie);
 		GameData.gotBonus[7] = 0;
+		g.Touch(g.Hud.btn_ollie, TouchPhase.Ended, w * 0.1f, h * 0.1f);
+		g.Land();
+
+		// A held ollie pushes up for 0.22 s, 14 frames at 60 a second, while the skater rises
+		// slower than 2: here it comes down at -3, and each later frame starts from rest.
+		g.Run(60);
+		sk.Rigid.velocity = new Vector3(0, -3, 0);
+		g.Touch(g.Hud.btn_ollie, TouchPhase.Began, w / 2, h / 2);
+		int pushed = 0;
+		for (int i = 0; i < 30; i++)
+		{
+			float before = sk.Rigid.velocity.y;
+			g.Run(1);
+			if (sk.Rigid.velocity.y > before) pushed++;
+			sk.Rigid.velocity = Vector3.zero;
+		}
+		Assert.Equal(14, pushed);
 	}
 
 	[Fact]
