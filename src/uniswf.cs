@@ -1815,7 +1815,7 @@ public GameObject attach;
 	public virtual void setCoinNum(){
 		int i;
 		for(i=0; i<aryNumCube.Length; i++){
-			// coinAry holds boxed values, so they are converted before being compared with 0.
+			// coinAry holds boxed values, so they are converted before being compared with 0 and shown.
 			if(System.Convert.ToInt32(coinAry[i]) == 0){
 				if(i==0){
 					coinAry[i] = 11;
@@ -1824,7 +1824,7 @@ public GameObject attach;
 				}
 			}
 			
-			aryNumCube[i].gotoAndStop(coinAry[i]);
+			aryNumCube[i].gotoAndStop(System.Convert.ToInt32(coinAry[i]));
 		}
 	}
 
@@ -2514,7 +2514,10 @@ public GameObject attach;
 		stage.removeChild(tutorial);
 		stage.removeChild(result);
 		stage.removeChild(items_view);
+		stage.removeChild(adbg);
+		stage.removeChild(btn_adend);
 
+		MovieClipPlayer.unloadSwf("swf/tab.swf");
 		MovieClipPlayer.unloadSwf("swf/btn_push.swf");
 		MovieClipPlayer.unloadSwf("swf/btn_ollie.swf");
 		MovieClipPlayer.unloadSwf("swf/score.swf");
@@ -2526,6 +2529,8 @@ public GameObject attach;
 		MovieClipPlayer.unloadSwf("swf/countdown.swf");
 		MovieClipPlayer.unloadSwf("swf/pause.swf");
 		MovieClipPlayer.unloadSwf("swf/btn_pause.swf");
+		MovieClipPlayer.unloadSwf("swf/btn_adend.swf");
+		MovieClipPlayer.unloadSwf("swf/adbg.swf");
 		MovieClipPlayer.unloadSwf("swf/waterout.swf");
 		MovieClipPlayer.unloadSwf("swf/blackout.swf");
 		MovieClipPlayer.unloadSwf("swf/load_bundle.swf");

@@ -111,7 +111,6 @@ namespace pumpkin.display
 		public MovieClip(string linkage) { symbol = linkage; }
 
 		public void gotoAndStop(int frame) { currentFrame = frame; isPlaying = false; }
-		public void gotoAndStop(object frame) => gotoAndStop(Convert.ToInt32(frame));
 		public void gotoAndPlay(int frame) { currentFrame = frame; isPlaying = true; }
 		public void play() => isPlaying = true;
 		public void stop() => isPlaying = false;

@@ -125,6 +125,8 @@ public class PlayTests
 		g.Run(120);
 		g.Tap("AdendButton");
 		Assert.Equal("SelectArea", g.host.scene);
+		Assert.Null(g.host.Clip("Adbg", true));
+		Assert.Null(g.host.Clip("AdendButton", true));
 		g.Run(5);
 		Assert.Equal(2, g.Shop.sunny_class.currentFrame);
 	}
