@@ -348,9 +348,9 @@ public partial class ShopScreen : MonoBehaviour
     public virtual void updateMaterial()
     {
         mat_shirts_ary[0].graphics.clear();
-        // The texture is looked up through the item id of the equipped entry in the owned list. If
-        // that resource path does not exist, Resources.Load returns null and Instantiate throws.
-        Texture tex = (Texture)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("ui/material/" + GameData.viewItemTexAry[ RuntimeServices.UnboxInt32(GameData.currentHaveShirts[ GameData.currentEquipIndex[0] ]) ]));
+        // The texture is looked up through the item id of the equipped entry in the owned list and
+        // drawn as loaded, with no copy, so a refresh leaves nothing behind.
+        Texture tex = (Texture)UnityEngine.Resources.Load("ui/material/" + GameData.viewItemTexAry[ RuntimeServices.UnboxInt32(GameData.currentHaveShirts[ GameData.currentEquipIndex[0] ]) ]);
         mat_shirts_ary[0].graphics.drawRectUV(tex, new Rect(0,0,1,1), new Rect(0,0,200,200));
         // The owned item's current stat is compared with its catalog stat plus 50. When it reaches
         // that value, paramToFrame's item branch moves the digits to the second frame set.
@@ -368,7 +368,7 @@ public partial class ShopScreen : MonoBehaviour
         setParamFrame( mat_shirts_ary[9], mshirtsspin[2] );
 
         mat_cap_ary[0].graphics.clear();
-        Texture tex2 = (Texture)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("ui/material/" + GameData.viewItemTexAry[ RuntimeServices.UnboxInt32(GameData.currentHaveCap[GameData.currentEquipIndex[1]]) ]));
+        Texture tex2 = (Texture)UnityEngine.Resources.Load("ui/material/" + GameData.viewItemTexAry[ RuntimeServices.UnboxInt32(GameData.currentHaveCap[GameData.currentEquipIndex[1]]) ]);
         mat_cap_ary[0].graphics.drawRectUV(tex2, new Rect(0,0,1,1), new Rect(0,0,200,200));
         var mcappush = paramToFrame( "item", GameData.paramHaveCap[ GameData.currentEquipIndex[1] ,0], GameData.itemParam[ RuntimeServices.UnboxInt32(GameData.currentHaveCap[GameData.currentEquipIndex[1]]), 0]+50);
         setParamFrame( mat_cap_ary[1], mcappush[0] );
@@ -384,7 +384,7 @@ public partial class ShopScreen : MonoBehaviour
         setParamFrame( mat_cap_ary[9], mcapspin[2] );
 
         mat_pants_ary[0].graphics.clear();
-        Texture tex3 = (Texture)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("ui/material/" + GameData.viewItemTexAry[ RuntimeServices.UnboxInt32(GameData.currentHavePants[GameData.currentEquipIndex[2]]) ]));
+        Texture tex3 = (Texture)UnityEngine.Resources.Load("ui/material/" + GameData.viewItemTexAry[ RuntimeServices.UnboxInt32(GameData.currentHavePants[GameData.currentEquipIndex[2]]) ]);
         mat_pants_ary[0].graphics.drawRectUV(tex3, new Rect(0,0,1,1), new Rect(0,0,200,200));
         var mpantspush = paramToFrame( "item", GameData.paramHavePants[ GameData.currentEquipIndex[2] ,0], GameData.itemParam[ RuntimeServices.UnboxInt32(GameData.currentHavePants[GameData.currentEquipIndex[2]]), 0]+50);
         setParamFrame( mat_pants_ary[1], mpantspush[0] );
@@ -400,7 +400,7 @@ public partial class ShopScreen : MonoBehaviour
         setParamFrame( mat_pants_ary[9], mpantsspin[2] );
 		
         mat_board_ary[0].graphics.clear();
-        Texture tex4 = (Texture)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("ui/material/" + GameData.viewItemTexAry[ RuntimeServices.UnboxInt32(GameData.currentHaveBoard[GameData.currentEquipIndex[3]]) ]));
+        Texture tex4 = (Texture)UnityEngine.Resources.Load("ui/material/" + GameData.viewItemTexAry[ RuntimeServices.UnboxInt32(GameData.currentHaveBoard[GameData.currentEquipIndex[3]]) ]);
         mat_board_ary[0].graphics.drawRectUV(tex4, new Rect(0,0,1,1), new Rect(0,0,200,200));
         var mboardpush = paramToFrame( "item", GameData.paramHaveBoard[ GameData.currentEquipIndex[3] ,0], GameData.itemParam[ RuntimeServices.UnboxInt32(GameData.currentHaveBoard[GameData.currentEquipIndex[3]]), 0]+50);
         setParamFrame( mat_board_ary[1], mboardpush[0] );
@@ -415,7 +415,7 @@ public partial class ShopScreen : MonoBehaviour
         setParamFrame( mat_board_ary[8], mboardspin[1] );
         setParamFrame( mat_board_ary[9], mboardspin[2] );
         mat_shoes_ary[0].graphics.clear();
-        Texture tex5 = (Texture)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("ui/material/" + GameData.viewItemTexAry[ RuntimeServices.UnboxInt32(GameData.currentHaveShoes[GameData.currentEquipIndex[4]]) ]));
+        Texture tex5 = (Texture)UnityEngine.Resources.Load("ui/material/" + GameData.viewItemTexAry[ RuntimeServices.UnboxInt32(GameData.currentHaveShoes[GameData.currentEquipIndex[4]]) ]);
         mat_shoes_ary[0].graphics.drawRectUV(tex5, new Rect(0,0,1,1), new Rect(0,0,200,200));
         var mshoespush = paramToFrame( "item", GameData.paramHaveShoes[ GameData.currentEquipIndex[4] ,0], GameData.itemParam[ RuntimeServices.UnboxInt32(GameData.currentHaveShoes[GameData.currentEquipIndex[4]]), 0]+50);
         setParamFrame( mat_shoes_ary[1], mshoespush[0] );
@@ -642,14 +642,14 @@ public partial class ShopScreen : MonoBehaviour
 
     public virtual int random100Item()
     {
-        // The index is Random.value scaled by the array length. The array must not be empty.
-        var randum = Mathf.Floor(UnityEngine.Random.value * GameData.itemTex100Ary.length);
+        // The index is a random int below the array length. The array must not be empty.
+        var randum = UnityEngine.Random.Range(0, GameData.itemTex100Ary.length);
         var ret = GameData.itemTex100Ary[(int)randum];
         return RuntimeServices.UnboxInt32(ret);
     }
     public virtual int random1000Item()
     {
-        var randum = Mathf.Floor(UnityEngine.Random.value * GameData.itemTex1000ForBox.length);
+        var randum = UnityEngine.Random.Range(0, GameData.itemTex1000ForBox.length);
         var ret = GameData.itemTex1000ForBox[(int)randum];
         return RuntimeServices.UnboxInt32(ret);
     }

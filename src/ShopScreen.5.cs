@@ -238,6 +238,7 @@ public partial class ShopScreen : MonoBehaviour
 		coin_select.x = 10000;
 		items_view.x = 10000;
 		items_list.x = 10000;
+		box_get.x = 10000;
 		stage.removeChild(box_select);
 		stage.removeChild(coin_select);
 		stage.removeChild(items_view);

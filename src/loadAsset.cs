@@ -57,7 +57,9 @@ public class loadAsset : MonoBehaviour
 			bundle.Unload(false);
 			IsLoaded = true;
 		}
-        // Runs on both success and error paths, clearing the loading flag set in Awake.
+        // Runs on both success and error paths: frees the request and clears the loading flag
+        // set in Awake.
+        www.Dispose();
         uniswfval.flgOnLoadBundle = false;
         Debug.Log("loadAsset.end");
     }

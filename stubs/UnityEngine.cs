@@ -267,6 +267,8 @@ namespace UnityEngine
 		public static System.Random source = new System.Random();
 		/// <summary>A number from 0 up to but not including 1.</summary>
 		public static float value => (float)source.NextDouble();
+		/// <summary>An int from min up to but not including max.</summary>
+		public static int Range(int min, int max) => source.Next(min, max);
 	}
 
 	public struct Rect
@@ -463,6 +465,7 @@ namespace UnityEngine
 		public float progress => error != null ? 1 : Math.Min(1f, (Time.frameCount - startFrame) / (float)Frames);
 		public bool isDone => progress >= 1;
 		public AssetBundle assetBundle => error == null ? new AssetBundle(Path.GetFileNameWithoutExtension(url)) : null;
+		public void Dispose() { }
 	}
 
 	public class AssetBundle : Object
