@@ -51,8 +51,6 @@ namespace UnityEngine
 
 		public static void print(object message) => Debug.Log(message);
 
-		public virtual void Main() { }
-
 		/// <summary>Calls a message method (Awake, Start, Update, OnTriggerEnter) by name, as Unity does.</summary>
 		public void SendMessage(string method, params object[] args)
 		{

@@ -89,7 +89,7 @@ public partial class ShopScreen : UnityEngine.MonoBehaviour {
 	}
 	
 	
-	public override void Main() { }
+	public virtual void Main() { }
 }
 namespace CompilerGenerated {
 public delegate void ClickHandler(pumpkin.events.MouseEvent e);
