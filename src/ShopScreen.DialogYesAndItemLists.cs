@@ -1,8 +1,5 @@
-using UnityScript.Lang;
-using System;
 using Boo.Lang.Runtime;
 using pumpkin.events;
-using pumpkin.display;
 
 public partial class ShopScreen : UnityEngine.MonoBehaviour
 {

@@ -1,12 +1,7 @@
-using System;
-using System.Security;
-using System.Security.Permissions;
 using UnityEngine;
 using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using pumpkin.display;
 using pumpkin.swf;
-using System.Xml.Serialization;
 
 public partial class ShopScreen : MonoBehaviour
 {

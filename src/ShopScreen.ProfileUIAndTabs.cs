@@ -1,6 +1,5 @@
 using pumpkin.display;
 using pumpkin.events;
-using pumpkin.swf;
 using System;
 using UnityEngine;
 

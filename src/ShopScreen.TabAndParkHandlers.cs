@@ -3,7 +3,6 @@ using UnityEngine;
 
 using pumpkin.display;
 using pumpkin.events;
-using pumpkin.swf;
 
 	public partial class ShopScreen : MonoBehaviour
 	{

@@ -1,7 +1,4 @@
 using UnityEngine;
-using pumpkin.events;
-using pumpkin.display;
-using pumpkin.swf;
 
 public partial class ShopScreen : MonoBehaviour 
 {

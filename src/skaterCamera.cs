@@ -1,8 +1,6 @@
 using System;
-using Boo.Lang.Runtime;
 using pumpkin.display;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class skaterCamera : MonoBehaviour

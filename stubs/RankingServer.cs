@@ -1,7 +1,6 @@
 // Stand-in for the game's ranking server, in process: it registers player names and keeps each
 // player's best entry per board in a text file (a setting of the host), and answers a board
 // request with the top ten, the player's own rank and the number of entries.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
