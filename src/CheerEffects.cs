@@ -12,7 +12,7 @@ public class CheerEffects : MonoBehaviour
     public void Start()
     {
         // Static field: the last instance to start owns it.
-        audioSource = (AudioSource)gameObject.GetComponent(typeof(AudioSource));
+        audioSource = gameObject.GetComponent<AudioSource>();
         audioSource.Stop();
     }
 

@@ -18,11 +18,11 @@ public partial class ShopScreen : MonoBehaviour
       // left as they were before this call.
       pumpkin.swf.MovieClipPlayer.unloadSwf("swf/quit_alert.swf");
       quit = new MovieClip("swf/quit_alert_us.swf:Quit");
-      quit_yes = (MovieClip)((DisplayObjectContainer)quit).getChildByName("yes");
-      quit_no = (MovieClip)((DisplayObjectContainer)quit).getChildByName("no");
-      quit_ok = (MovieClip)((DisplayObjectContainer)quit).getChildByName("ok");
-      quit_off = (MovieClip)((DisplayObjectContainer)quit).getChildByName("t_off");
-      quit_on = (MovieClip)((DisplayObjectContainer)quit).getChildByName("t_on");
+      quit_yes = (MovieClip)quit.getChildByName("yes");
+      quit_no = (MovieClip)quit.getChildByName("no");
+      quit_ok = (MovieClip)quit.getChildByName("ok");
+      quit_off = (MovieClip)quit.getChildByName("t_off");
+      quit_on = (MovieClip)quit.getChildByName("t_on");
       quit.gotoAndStop(1);
       quit.scaleX = (quit.scaleY = ratio);
       quit.y = oneTabHeight + ajustTop;
@@ -36,65 +36,65 @@ public partial class ShopScreen : MonoBehaviour
       quit_off.addEventListener(MouseEvent.CLICK, DelegateAdapter.Adapt(new ClickHandler(toQuitOff)));
     }
     park = new MovieClip("swf/parkselect.swf:SelectPark");
-    tutorial = (MovieClip)((DisplayObjectContainer)park).getChildByName("tutorial");
-    sunnypark = (MovieClip)((DisplayObjectContainer)park).getChildByName("sunnypark");
-    nightroof = (MovieClip)((DisplayObjectContainer)park).getChildByName("nightroof");
-    bigfloor = (MovieClip)((DisplayObjectContainer)park).getChildByName("bigfloor");
-    seadeck = (MovieClip)((DisplayObjectContainer)park).getChildByName("seadeck");
-    steel = (MovieClip)((DisplayObjectContainer)park).getChildByName("steel");
-    garden = (MovieClip)((DisplayObjectContainer)park).getChildByName("garden");
-    upper = (MovieClip)((DisplayObjectContainer)park).getChildByName("upper");
-    tutor_class = (MovieClip)((DisplayObjectContainer)tutorial).getChildByName("class_mark");
-    sunny_class = (MovieClip)((DisplayObjectContainer)sunnypark).getChildByName("class_mark");
-    night_class = (MovieClip)((DisplayObjectContainer)nightroof).getChildByName("class_mark");
-    big_class = (MovieClip)((DisplayObjectContainer)bigfloor).getChildByName("class_mark");
-    sea_class = (MovieClip)((DisplayObjectContainer)seadeck).getChildByName("class_mark");
-    steel_class = (MovieClip)((DisplayObjectContainer)steel).getChildByName("class_mark");
-    garden_class = (MovieClip)((DisplayObjectContainer)garden).getChildByName("class_mark");
-    upper_class = (MovieClip)((DisplayObjectContainer)upper).getChildByName("class_mark");
+    tutorial = (MovieClip)park.getChildByName("tutorial");
+    sunnypark = (MovieClip)park.getChildByName("sunnypark");
+    nightroof = (MovieClip)park.getChildByName("nightroof");
+    bigfloor = (MovieClip)park.getChildByName("bigfloor");
+    seadeck = (MovieClip)park.getChildByName("seadeck");
+    steel = (MovieClip)park.getChildByName("steel");
+    garden = (MovieClip)park.getChildByName("garden");
+    upper = (MovieClip)park.getChildByName("upper");
+    tutor_class = (MovieClip)tutorial.getChildByName("class_mark");
+    sunny_class = (MovieClip)sunnypark.getChildByName("class_mark");
+    night_class = (MovieClip)nightroof.getChildByName("class_mark");
+    big_class = (MovieClip)bigfloor.getChildByName("class_mark");
+    sea_class = (MovieClip)seadeck.getChildByName("class_mark");
+    steel_class = (MovieClip)steel.getChildByName("class_mark");
+    garden_class = (MovieClip)garden.getChildByName("class_mark");
+    upper_class = (MovieClip)upper.getChildByName("class_mark");
     // Digit slots are stored with the highest place first. Index 0 holds "num10000" and index 4
     // holds "num1", so a score is written from the left. Every park has exactly five slots, so
     // only scores up to 99999 can be shown in full.
-    aryNumScoreTutor[4] = (MovieClip)((DisplayObjectContainer)tutorial).getChildByName("num1");
-    aryNumScoreTutor[3] = (MovieClip)((DisplayObjectContainer)tutorial).getChildByName("num10");
-    aryNumScoreTutor[2] = (MovieClip)((DisplayObjectContainer)tutorial).getChildByName("num100");
-    aryNumScoreTutor[1] = (MovieClip)((DisplayObjectContainer)tutorial).getChildByName("num1000");
-    aryNumScoreTutor[0] = (MovieClip)((DisplayObjectContainer)tutorial).getChildByName("num10000");
-    aryNumScoreSunny[4] = (MovieClip)((DisplayObjectContainer)sunnypark).getChildByName("num1");
-    aryNumScoreSunny[3] = (MovieClip)((DisplayObjectContainer)sunnypark).getChildByName("num10");
-    aryNumScoreSunny[2] = (MovieClip)((DisplayObjectContainer)sunnypark).getChildByName("num100");
-    aryNumScoreSunny[1] = (MovieClip)((DisplayObjectContainer)sunnypark).getChildByName("num1000");
-    aryNumScoreSunny[0] = (MovieClip)((DisplayObjectContainer)sunnypark).getChildByName("num10000");
-    aryNumScoreNight[4] = (MovieClip)((DisplayObjectContainer)nightroof).getChildByName("num1");
-    aryNumScoreNight[3] = (MovieClip)((DisplayObjectContainer)nightroof).getChildByName("num10");
-    aryNumScoreNight[2] = (MovieClip)((DisplayObjectContainer)nightroof).getChildByName("num100");
-    aryNumScoreNight[1] = (MovieClip)((DisplayObjectContainer)nightroof).getChildByName("num1000");
-    aryNumScoreNight[0] = (MovieClip)((DisplayObjectContainer)nightroof).getChildByName("num10000");
-    aryNumScoreBig[4] = (MovieClip)((DisplayObjectContainer)bigfloor).getChildByName("num1");
-    aryNumScoreBig[3] = (MovieClip)((DisplayObjectContainer)bigfloor).getChildByName("num10");
-    aryNumScoreBig[2] = (MovieClip)((DisplayObjectContainer)bigfloor).getChildByName("num100");
-    aryNumScoreBig[1] = (MovieClip)((DisplayObjectContainer)bigfloor).getChildByName("num1000");
-    aryNumScoreBig[0] = (MovieClip)((DisplayObjectContainer)bigfloor).getChildByName("num10000");
-    aryNumScoreSea[4] = (MovieClip)((DisplayObjectContainer)seadeck).getChildByName("num1");
-    aryNumScoreSea[3] = (MovieClip)((DisplayObjectContainer)seadeck).getChildByName("num10");
-    aryNumScoreSea[2] = (MovieClip)((DisplayObjectContainer)seadeck).getChildByName("num100");
-    aryNumScoreSea[1] = (MovieClip)((DisplayObjectContainer)seadeck).getChildByName("num1000");
-    aryNumScoreSea[0] = (MovieClip)((DisplayObjectContainer)seadeck).getChildByName("num10000");
-    aryNumScoreSteel[4] = (MovieClip)((DisplayObjectContainer)steel).getChildByName("num1");
-    aryNumScoreSteel[3] = (MovieClip)((DisplayObjectContainer)steel).getChildByName("num10");
-    aryNumScoreSteel[2] = (MovieClip)((DisplayObjectContainer)steel).getChildByName("num100");
-    aryNumScoreSteel[1] = (MovieClip)((DisplayObjectContainer)steel).getChildByName("num1000");
-    aryNumScoreSteel[0] = (MovieClip)((DisplayObjectContainer)steel).getChildByName("num10000");
-    aryNumScoreGarden[4] = (MovieClip)((DisplayObjectContainer)garden).getChildByName("num1");
-    aryNumScoreGarden[3] = (MovieClip)((DisplayObjectContainer)garden).getChildByName("num10");
-    aryNumScoreGarden[2] = (MovieClip)((DisplayObjectContainer)garden).getChildByName("num100");
-    aryNumScoreGarden[1] = (MovieClip)((DisplayObjectContainer)garden).getChildByName("num1000");
-    aryNumScoreGarden[0] = (MovieClip)((DisplayObjectContainer)garden).getChildByName("num10000");
-    aryNumScoreUpper[4] = (MovieClip)((DisplayObjectContainer)upper).getChildByName("num1");
-    aryNumScoreUpper[3] = (MovieClip)((DisplayObjectContainer)upper).getChildByName("num10");
-    aryNumScoreUpper[2] = (MovieClip)((DisplayObjectContainer)upper).getChildByName("num100");
-    aryNumScoreUpper[1] = (MovieClip)((DisplayObjectContainer)upper).getChildByName("num1000");
-    aryNumScoreUpper[0] = (MovieClip)((DisplayObjectContainer)upper).getChildByName("num10000");
+    aryNumScoreTutor[4] = (MovieClip)tutorial.getChildByName("num1");
+    aryNumScoreTutor[3] = (MovieClip)tutorial.getChildByName("num10");
+    aryNumScoreTutor[2] = (MovieClip)tutorial.getChildByName("num100");
+    aryNumScoreTutor[1] = (MovieClip)tutorial.getChildByName("num1000");
+    aryNumScoreTutor[0] = (MovieClip)tutorial.getChildByName("num10000");
+    aryNumScoreSunny[4] = (MovieClip)sunnypark.getChildByName("num1");
+    aryNumScoreSunny[3] = (MovieClip)sunnypark.getChildByName("num10");
+    aryNumScoreSunny[2] = (MovieClip)sunnypark.getChildByName("num100");
+    aryNumScoreSunny[1] = (MovieClip)sunnypark.getChildByName("num1000");
+    aryNumScoreSunny[0] = (MovieClip)sunnypark.getChildByName("num10000");
+    aryNumScoreNight[4] = (MovieClip)nightroof.getChildByName("num1");
+    aryNumScoreNight[3] = (MovieClip)nightroof.getChildByName("num10");
+    aryNumScoreNight[2] = (MovieClip)nightroof.getChildByName("num100");
+    aryNumScoreNight[1] = (MovieClip)nightroof.getChildByName("num1000");
+    aryNumScoreNight[0] = (MovieClip)nightroof.getChildByName("num10000");
+    aryNumScoreBig[4] = (MovieClip)bigfloor.getChildByName("num1");
+    aryNumScoreBig[3] = (MovieClip)bigfloor.getChildByName("num10");
+    aryNumScoreBig[2] = (MovieClip)bigfloor.getChildByName("num100");
+    aryNumScoreBig[1] = (MovieClip)bigfloor.getChildByName("num1000");
+    aryNumScoreBig[0] = (MovieClip)bigfloor.getChildByName("num10000");
+    aryNumScoreSea[4] = (MovieClip)seadeck.getChildByName("num1");
+    aryNumScoreSea[3] = (MovieClip)seadeck.getChildByName("num10");
+    aryNumScoreSea[2] = (MovieClip)seadeck.getChildByName("num100");
+    aryNumScoreSea[1] = (MovieClip)seadeck.getChildByName("num1000");
+    aryNumScoreSea[0] = (MovieClip)seadeck.getChildByName("num10000");
+    aryNumScoreSteel[4] = (MovieClip)steel.getChildByName("num1");
+    aryNumScoreSteel[3] = (MovieClip)steel.getChildByName("num10");
+    aryNumScoreSteel[2] = (MovieClip)steel.getChildByName("num100");
+    aryNumScoreSteel[1] = (MovieClip)steel.getChildByName("num1000");
+    aryNumScoreSteel[0] = (MovieClip)steel.getChildByName("num10000");
+    aryNumScoreGarden[4] = (MovieClip)garden.getChildByName("num1");
+    aryNumScoreGarden[3] = (MovieClip)garden.getChildByName("num10");
+    aryNumScoreGarden[2] = (MovieClip)garden.getChildByName("num100");
+    aryNumScoreGarden[1] = (MovieClip)garden.getChildByName("num1000");
+    aryNumScoreGarden[0] = (MovieClip)garden.getChildByName("num10000");
+    aryNumScoreUpper[4] = (MovieClip)upper.getChildByName("num1");
+    aryNumScoreUpper[3] = (MovieClip)upper.getChildByName("num10");
+    aryNumScoreUpper[2] = (MovieClip)upper.getChildByName("num100");
+    aryNumScoreUpper[1] = (MovieClip)upper.getChildByName("num1000");
+    aryNumScoreUpper[0] = (MovieClip)upper.getChildByName("num10000");
     // The park clip plays from frame 41 only when both flags are false. Otherwise it stays on
     // whatever frame it starts on.
     if (!GameData.isWLogBo && !GameData.isDLogBo)
@@ -165,20 +165,20 @@ public partial class ShopScreen : MonoBehaviour
       upperIndex++;
     }
     mode = new MovieClip("swf/mode_select.swf:ModeSelect");
-    mode_motion = (MovieClip)((DisplayObjectContainer)mode).getChildByName("motion");
-    mode_bmotion = (MovieClip)((DisplayObjectContainer)mode).getChildByName("bmotion");
-    mode_bcmotion = (MovieClip)((DisplayObjectContainer)mode).getChildByName("bcmotion");
-    mode_bcm_t = (MovieClip)((DisplayObjectContainer)mode_bcmotion).getChildByName("rest_tx");
-    mode_bcm_n = (MovieClip)((DisplayObjectContainer)mode_bcmotion).getChildByName("rest_num");
-    boost = (MovieClip)((DisplayObjectContainer)mode_bcmotion).getChildByName("boost");
-    mode_free = (MovieClip)((DisplayObjectContainer)mode_motion).getChildByName("freeride");
-    mode_score = (MovieClip)((DisplayObjectContainer)mode_motion).getChildByName("scoreattack");
-    mode_start = (MovieClip)((DisplayObjectContainer)mode_motion).getChildByName("tutorial");
-    got_t = (MovieClip)((DisplayObjectContainer)mode_bmotion).getChildByName("got_t");
-    got_b = (MovieClip)((DisplayObjectContainer)mode_bmotion).getChildByName("got_b");
-    got_a = (MovieClip)((DisplayObjectContainer)mode_bmotion).getChildByName("got_a");
-    got_s = (MovieClip)((DisplayObjectContainer)mode_bmotion).getChildByName("got_s");
-    rank_btn = (MovieClip)((DisplayObjectContainer)mode).getChildByName("bt_rank");
+    mode_motion = (MovieClip)mode.getChildByName("motion");
+    mode_bmotion = (MovieClip)mode.getChildByName("bmotion");
+    mode_bcmotion = (MovieClip)mode.getChildByName("bcmotion");
+    mode_bcm_t = (MovieClip)mode_bcmotion.getChildByName("rest_tx");
+    mode_bcm_n = (MovieClip)mode_bcmotion.getChildByName("rest_num");
+    boost = (MovieClip)mode_bcmotion.getChildByName("boost");
+    mode_free = (MovieClip)mode_motion.getChildByName("freeride");
+    mode_score = (MovieClip)mode_motion.getChildByName("scoreattack");
+    mode_start = (MovieClip)mode_motion.getChildByName("tutorial");
+    got_t = (MovieClip)mode_bmotion.getChildByName("got_t");
+    got_b = (MovieClip)mode_bmotion.getChildByName("got_b");
+    got_a = (MovieClip)mode_bmotion.getChildByName("got_a");
+    got_s = (MovieClip)mode_bmotion.getChildByName("got_s");
+    rank_btn = (MovieClip)mode.getChildByName("bt_rank");
     mode.gotoAndStop(1);
     mode_bmotion.gotoAndStop(2);
     mode_bcmotion.gotoAndStop(2);
@@ -220,7 +220,7 @@ public partial class ShopScreen : MonoBehaviour
     if (GameData.userName == string.Empty)
     {
       setname = new MovieClip("swf/name.swf:Name");
-      DisplayObject nameMotion = ((DisplayObjectContainer)setname).getChildByName("motion");
+      DisplayObject nameMotion = setname.getChildByName("motion");
       nameOkBtn = (MovieClip)nameMotion.getChildByName("okbtn");
       nameOkBtn.gotoAndStop(1);
       nameText = (MovieClip)nameMotion.getChildByName("text");
@@ -245,7 +245,7 @@ public partial class ShopScreen : MonoBehaviour
       }
     }
     ranking = new MovieClip("swf/ranking.swf:Ranking");
-    DisplayObject rankMotion = ((DisplayObjectContainer)ranking).getChildByName("motion");
+    DisplayObject rankMotion = ranking.getChildByName("motion");
     // The row clips are needed only while the digit and dot children are read, so this array is
     // local. It has 11 rows with 21 digit columns each, so aryRankN must be at least [11, 21] and
     // aryRankDot must hold at least 11 entries.
@@ -259,11 +259,11 @@ public partial class ShopScreen : MonoBehaviour
       int column = 0;
       while (column < 21)
       {
-        aryRankN[row, column] = (MovieClip)((DisplayObjectContainer)rankRows[row]).getChildByName("n" + column);
+        aryRankN[row, column] = (MovieClip)rankRows[row].getChildByName("n" + column);
         aryRankN[row, column].gotoAndStop(39);
         column++;
       }
-      aryRankDot[row] = (MovieClip)((DisplayObjectContainer)rankRows[row]).getChildByName("dot");
+      aryRankDot[row] = (MovieClip)rankRows[row].getChildByName("dot");
       aryRankDot[row].gotoAndStop(1);
       row++;
     }

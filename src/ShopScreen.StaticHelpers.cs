@@ -4,25 +4,25 @@ public partial class ShopScreen : UnityEngine.MonoBehaviour {
 		string result;
 		// Ids are checked in this order. 155 is a board, and ids below 0, above 164 or otherwise
 		// unlisted give an empty string.
-		if (id >= 0 && id <= 52) result = @"shirts"; else if (id >= 53 && id <= 82) result = @"pants"; else if (id >= 83 && id <= 106) result = @"board"; else if (id >= 107 && id <= 111) result = @"cap"; else if (id >= 112 && id <= 115) result = @"shoes"; else if (id == 116 || id == 157 || id == 158) result = @"pants"; else if (id == 117 || id == 156) result = @"shirts"; else if (id == 118 || id == 159 || id == 160) result = @"board"; else if (id >= 119 && id <= 128) result = @"shirts"; else if (id >= 129 && id <= 136) result = @"pants"; else if (id >= 137 && id <= 153) result = @"board"; else if (id == 154 || (id >= 161 && id <= 164)) result = @"shoes"; else result = id != 155 ? (@"") : (@"board");
+		if (id >= 0 && id <= 52) result = "shirts"; else if (id >= 53 && id <= 82) result = "pants"; else if (id >= 83 && id <= 106) result = "board"; else if (id >= 107 && id <= 111) result = "cap"; else if (id >= 112 && id <= 115) result = "shoes"; else if (id == 116 || id == 157 || id == 158) result = "pants"; else if (id == 117 || id == 156) result = "shirts"; else if (id == 118 || id == 159 || id == 160) result = "board"; else if (id >= 119 && id <= 128) result = "shirts"; else if (id >= 129 && id <= 136) result = "pants"; else if (id >= 137 && id <= 153) result = "board"; else if (id == 154 || (id >= 161 && id <= 164)) result = "shoes"; else result = id != 155 ? "" : "board";
 		return result;
 	}
 	
 	public static void setLoadingMC() {
-		loading = new pumpkin.display.MovieClip(@"swf/loading.swf:Loading");
+		loading = new pumpkin.display.MovieClip("swf/loading.swf:Loading");
 		int lh = UnityEngine.Screen.height;
 		float sw = UnityEngine.Screen.width / (float)lh;
 		// Narrower than 1.666:1 uses the height a 1.666 screen of this width would have. For
 		// 1024x768 (1.33), lh = (int)(1024 / 1.666) = 614.
 		if (!(sw >= 1.666f)) lh = (int)(UnityEngine.Screen.width / 1.666f);
-		float widthOnLH = ((pumpkin.display.DisplayObject)loading).height * 3.6f;
+		float heightOnLH = loading.height * 3.6f;
 		// The clip is scaled so that 3.6 times its height spans lh. With lh 614 and a clip height
 		// of 50, scale = 614 / 180 ≈ 3.41.
-		float scale = lh / (float)widthOnLH;
-		((pumpkin.display.DisplayObject)loading).scaleX = ((pumpkin.display.DisplayObject)loading).scaleY = scale;
-		((pumpkin.display.DisplayObject)loading).y = lh / 2 + ajustTop;
+		float scale = lh / heightOnLH;
+		loading.scaleX = loading.scaleY = scale;
+		loading.y = lh / 2 + ajustTop;
 		x_loading = UnityEngine.Screen.width / 2;
-		((pumpkin.display.DisplayObject)loading).x = x_loading;
+		loading.x = x_loading;
 	}
 	
 	/// <summary>
@@ -30,8 +30,8 @@ public partial class ShopScreen : UnityEngine.MonoBehaviour {
 	/// </summary>
 	public static void showLoadingDb() {
 		pumpkin.display.Stage stage = MovieClipOverlayCameraBehaviour.instance.stage;
-		((pumpkin.display.DisplayObjectContainer)stage).addChild((pumpkin.display.DisplayObject)loading);
-		((pumpkin.display.DisplayObject)loading).x = x_loading;
+		stage.addChild(loading);
+		loading.x = x_loading;
 		loading.gotoAndPlay(1);
 	}
 	
@@ -42,49 +42,48 @@ public partial class ShopScreen : UnityEngine.MonoBehaviour {
 	public static void hideLoadingDb() {
 		pumpkin.display.Stage stage = MovieClipOverlayCameraBehaviour.instance.stage;
 		loading.gotoAndStop(1);
-		((pumpkin.display.DisplayObject)loading).x = 10000;
-		((pumpkin.display.DisplayObjectContainer)stage).removeChild((pumpkin.display.DisplayObject)loading);
+		loading.x = 10000;
+		stage.removeChild(loading);
 	}
 	
 	public static void selectLanguage() {
-		select_lang = new pumpkin.display.MovieClip(@"swf/select_language.swf:SelectLanguage");
-		pumpkin.display.MovieClip japanese = (pumpkin.display.MovieClip)((pumpkin.display.DisplayObjectContainer)select_lang).getChildByName(@"japanese");
-		pumpkin.display.MovieClip english = (pumpkin.display.MovieClip)((pumpkin.display.DisplayObjectContainer)select_lang).getChildByName(@"english");
+		select_lang = new pumpkin.display.MovieClip("swf/select_language.swf:SelectLanguage");
+		pumpkin.display.MovieClip japanese = (pumpkin.display.MovieClip)select_lang.getChildByName("japanese");
+		pumpkin.display.MovieClip english = (pumpkin.display.MovieClip)select_lang.getChildByName("english");
 		int lh = UnityEngine.Screen.height;
 		float sw = UnityEngine.Screen.width / (float)lh;
 		if (!(sw >= 1.666f)) lh = (int)(UnityEngine.Screen.width / 1.666f);
 		// loading must already exist (setLoadingMC), because its height sets this screen's scale.
-		float widthOnLH = ((pumpkin.display.DisplayObject)loading).height * 3.6f;
-		float scale = lh / (float)widthOnLH;
-		((pumpkin.display.DisplayObject)select_lang).scaleX = ((pumpkin.display.DisplayObject)select_lang).scaleY = scale;
-		((pumpkin.display.DisplayObject)select_lang).y = lh / 2 + ajustTop;
-		((pumpkin.display.DisplayObject)select_lang).x = UnityEngine.Screen.width / 2;
+		float heightOnLH = loading.height * 3.6f;
+		float scale = lh / heightOnLH;
+		select_lang.scaleX = select_lang.scaleY = scale;
+		select_lang.y = lh / 2 + ajustTop;
+		select_lang.x = UnityEngine.Screen.width / 2;
 		select_lang.gotoAndStop(1);
-		((pumpkin.events.EventDispatcher)japanese).addEventListener(pumpkin.events.MouseEvent.CLICK, CompilerGenerated.OkEventAdapter.Adapt(new CompilerGenerated.OkClickHandler(setJpLanguage)));
-		((pumpkin.events.EventDispatcher)english).addEventListener(pumpkin.events.MouseEvent.CLICK, CompilerGenerated.OkEventAdapter.Adapt(new CompilerGenerated.OkClickHandler(setEnLanguage)));
+		japanese.addEventListener(pumpkin.events.MouseEvent.CLICK, OkEventAdapter.Adapt(new OkClickHandler(setJpLanguage)));
+		english.addEventListener(pumpkin.events.MouseEvent.CLICK, OkEventAdapter.Adapt(new OkClickHandler(setEnLanguage)));
 		pumpkin.display.Stage stage = MovieClipOverlayCameraBehaviour.instance.stage;
-		((pumpkin.display.DisplayObjectContainer)stage).addChild((pumpkin.display.DisplayObject)select_lang);
+		stage.addChild(select_lang);
 	}
 	
 	public static void setJpLanguage() {
-		((pumpkin.display.DisplayObject)select_lang).x = 10000;
+		select_lang.x = 10000;
 		pumpkin.display.Stage stage = MovieClipOverlayCameraBehaviour.instance.stage;
-		((pumpkin.display.DisplayObjectContainer)stage).removeChild((pumpkin.display.DisplayObject)select_lang);
-		GameData.setLanguage(@"jp");
+		stage.removeChild(select_lang);
+		GameData.setLanguage("jp");
 	}
 	
 	public static void setEnLanguage() {
-		((pumpkin.display.DisplayObject)select_lang).x = 10000;
+		select_lang.x = 10000;
 		pumpkin.display.Stage stage = MovieClipOverlayCameraBehaviour.instance.stage;
-		((pumpkin.display.DisplayObjectContainer)stage).removeChild((pumpkin.display.DisplayObject)select_lang);
-		GameData.setLanguage(@"en");
+		stage.removeChild(select_lang);
+		GameData.setLanguage("en");
 	}
 	
 	public static string getRankParkName() {
 		string rankParkName = string.Empty;
-		int p0 = desidePark;
 		// Returns string.Empty when desidePark matches none of the DESIDE constants.
-		if (p0 == DESIDE_SUNNY) rankParkName = @"RANK_PARK_A"; else if (p0 == DESIDE_NIGHT) rankParkName = @"RANK_PARK_B"; else if (p0 == DESIDE_BIG) rankParkName = @"RANK_PARK_C"; else if (p0 == DESIDE_SEA) rankParkName = @"RANK_PARK_D"; else if (p0 == DESIDE_STEEL) rankParkName = @"RANK_PARK_E"; else if (p0 == DESIDE_GARDEN) rankParkName = @"RANK_PARK_F"; else if (p0 == DESIDE_UPPER) rankParkName = @"RANK_PARK_G"; else if (p0 == DESIDE_TIMEATTACK) rankParkName = @"RANK_EVENT_A"; else if (p0 == DESIDE_ACROSS) rankParkName = @"RANK_EVENT_B"; else if (p0 == DESIDE_DOWNHILL) rankParkName = @"RANK_EVENT_C";
+		if (desidePark == DESIDE_SUNNY) rankParkName = "RANK_PARK_A"; else if (desidePark == DESIDE_NIGHT) rankParkName = "RANK_PARK_B"; else if (desidePark == DESIDE_BIG) rankParkName = "RANK_PARK_C"; else if (desidePark == DESIDE_SEA) rankParkName = "RANK_PARK_D"; else if (desidePark == DESIDE_STEEL) rankParkName = "RANK_PARK_E"; else if (desidePark == DESIDE_GARDEN) rankParkName = "RANK_PARK_F"; else if (desidePark == DESIDE_UPPER) rankParkName = "RANK_PARK_G"; else if (desidePark == DESIDE_TIMEATTACK) rankParkName = "RANK_EVENT_A"; else if (desidePark == DESIDE_ACROSS) rankParkName = "RANK_EVENT_B"; else if (desidePark == DESIDE_DOWNHILL) rankParkName = "RANK_EVENT_C";
 		return rankParkName;
 	}
 	

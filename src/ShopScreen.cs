@@ -378,7 +378,7 @@ public partial class ShopScreen : MonoBehaviour
 		// GameObject.Find returns null when no active object is named "SoundBGM". GetComponent on
 		// that null throws, so the scene must contain an active object with that name and an
 		// AudioSource.
-		bgmAudioSource = (AudioSource)GameObject.Find("SoundBGM").GetComponent(typeof(AudioSource));
+		bgmAudioSource = GameObject.Find("SoundBGM").GetComponent<AudioSource>();
 		// Stops the background track once on entry. Other code has to call Play again to start it.
 		bgmAudioSource.Stop();
 	}

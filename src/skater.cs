@@ -126,7 +126,7 @@ public class skater : MonoBehaviour
 		SkaterModel = GameObject.Find("SkaterModel");
 		Spark = GameObject.FindWithTag("Sparks");
 		SoundObj = GameObject.Find("SE");
-		oto = (oto_skate)SoundObj.GetComponent(typeof(oto_skate));
+		oto = SoundObj.GetComponent<oto_skate>();
 		Rigid = Skater.GetComponent<Rigidbody>();
 		Trans = Skater.transform;
 		Anim = SkaterModel.GetComponent<Animation>();

@@ -1,5 +1,4 @@
 using System;
-using pumpkin.display;
 using UnityEngine;
 
 [Serializable]
@@ -31,55 +30,55 @@ public class skaterCamera : MonoBehaviour
 
 	public skaterCamera()
 	{
-		distanceRatio = (float)1.5;
-		addHeight = (float)0.3;
+		distanceRatio = 1.5f;
+		addHeight = 0.3f;
 	}
 	
 	public void Awake()
 	{
-		skaterval = (skater)this.GetComponent(typeof(skater));
+		skaterval = GetComponent<skater>();
 		// subcam must carry a uniswf component, or the reads in Update fail.
-		uniswfval = (uniswf)subcam.GetComponent(typeof(uniswf));
+		uniswfval = subcam.GetComponent<uniswf>();
 	}
 	
 	public void Start()
 	{
 		// Layout offset pushes the camera farther and higher; at ajustTop 140 the ratio is 2.3 and
 		// the height 0.75.
-		distanceRatio = (float)((float)1.3F + ShopScreen.ajustTop / 140);
-		addHeight = (float)((float)0.25F + ShopScreen.ajustTop / 280);
+		distanceRatio = 1.3f + ShopScreen.ajustTop / 140;
+		addHeight = 0.25f + ShopScreen.ajustTop / 280;
 	}
 	
 	public void Update()
 	{
 		if (skaterval.flgPos != skaterval.POS_OLLIE && skaterval.flgPos != skaterval.POS_NO)
 		{
-			CameraYaw = (float)MainCamera.transform.rotation.eulerAngles.y;
+			CameraYaw = MainCamera.transform.rotation.eulerAngles.y;
 			// On a rail the yaw snaps to whichever axis the velocity runs along at 3 or more; if
 			// neither holds, the yaw from the last frame is kept.
 			if (skaterval.flgPos == skaterval.POS_RAIL)
 			{
 				if (skaterval.Skater.GetComponent<Rigidbody>().velocity.x >= 3)
 				{
-					TargetYaw = (float)90;
+					TargetYaw = 90;
 				}
 				else
 				{
 					if (skaterval.Skater.GetComponent<Rigidbody>().velocity.x <= -3)
 					{
-						TargetYaw = (float)270;
+						TargetYaw = 270;
 					}
 					else
 					{
 						if (skaterval.Skater.GetComponent<Rigidbody>().velocity.z >= 3)
 						{
-							TargetYaw = (float)0;
+							TargetYaw = 0;
 						}
 						else
 						{
 							if (skaterval.Skater.GetComponent<Rigidbody>().velocity.z <= -3)
 							{
-								TargetYaw = (float)180;
+								TargetYaw = 180;
 							}
 						}
 					}
@@ -124,30 +123,29 @@ public class skaterCamera : MonoBehaviour
 				}
 			}
 			TargetYaw = CameraYaw + gap;
-			float angle = TargetYaw;
 			Quaternion tmp_quaternion = MainCamera.transform.rotation;
 			Vector3 tmp_euler_angles = tmp_quaternion.eulerAngles;
-			tmp_euler_angles.y = angle;
+			tmp_euler_angles.y = TargetYaw;
 			tmp_quaternion.eulerAngles = tmp_euler_angles;
 			MainCamera.transform.rotation = tmp_quaternion;
 		}
-		CameraPitch = (float)MainCamera.transform.rotation.eulerAngles.x;
+		CameraPitch = MainCamera.transform.rotation.eulerAngles.x;
 		if (skaterval.flgPos == skaterval.POS_OLLIE)
 		{
 			// Falls back to pitch 5 while still rising, or while the flash result is anywhere but
 			// x 10000.
-			if (skaterval.Skater.GetComponent<Rigidbody>().velocity.y >= 0 || ((DisplayObject)uniswfval.result).x != 10000)
+			if (skaterval.Skater.GetComponent<Rigidbody>().velocity.y >= 0 || uniswfval.result.x != 10000)
 			{
-				TargetPitch = (float)5;
+				TargetPitch = 5;
 			}
 			else
 			{
-				TargetPitch = (float)35;
+				TargetPitch = 35;
 			}
 		}
 		else
 		{
-			TargetPitch = (float)5;
+			TargetPitch = 5;
 		}
 		if (TargetPitch == 5)
 		{
@@ -181,52 +179,43 @@ public class skaterCamera : MonoBehaviour
 		// being pushed past either end.
 		if (TargetPitch >= 5 && TargetPitch <= 35)
 		{
-			float angle = TargetPitch;
 			Quaternion tmp_quaternion = MainCamera.transform.rotation;
 			Vector3 tmp_euler_angles = tmp_quaternion.eulerAngles;
-			tmp_euler_angles.x = angle;
+			tmp_euler_angles.x = TargetPitch;
 			tmp_quaternion.eulerAngles = tmp_euler_angles;
 			MainCamera.transform.rotation = tmp_quaternion;
 		}
 		if (uniswfval.flgPauseAnm == string.Empty)
 		{
-			// Places the camera distanceRatio behind the skater along TargetYaw; 0.017453292 turns
-			// degrees into radians.
-			float tmp_x = skaterval.Skater.transform.position.x - Mathf.Sin(TargetYaw * (float)0.017453292) * (float)distanceRatio;
+			// Places the camera distanceRatio behind the skater along TargetYaw.
 			Vector3 position = MainCamera.transform.position;
-			position.x = tmp_x;
+			position.x = skaterval.Skater.transform.position.x - Mathf.Sin(TargetYaw * Mathf.Deg2Rad) * distanceRatio;
 			MainCamera.transform.position = position;
-			float tmp_z = skaterval.Skater.transform.position.z - Mathf.Cos(TargetYaw * (float)0.017453292) * (float)distanceRatio;
 			Vector3 tmp_position = MainCamera.transform.position;
-			tmp_position.z = tmp_z;
+			tmp_position.z = skaterval.Skater.transform.position.z - Mathf.Cos(TargetYaw * Mathf.Deg2Rad) * distanceRatio;
 			MainCamera.transform.position = tmp_position;
-			float tmp_y = skaterval.Skater.transform.position.y + (float)addHeight;
 			Vector3 tmp_position_2 = MainCamera.transform.position;
-			tmp_position_2.y = tmp_y;
+			tmp_position_2.y = skaterval.Skater.transform.position.y + addHeight;
 			MainCamera.transform.position = tmp_position_2;
 		}
 		else
 		{
 			// A paused trick pose uses a fixed, closer 1.2 and a 0.2 height in place of the layout
 			// values.
-			float tmp_x_2 = skaterval.Skater.transform.position.x - Mathf.Sin(TargetYaw * (float)0.017453292) * (float)1.2;
 			Vector3 tmp_position_3 = MainCamera.transform.position;
-			tmp_position_3.x = tmp_x_2;
+			tmp_position_3.x = skaterval.Skater.transform.position.x - Mathf.Sin(TargetYaw * Mathf.Deg2Rad) * 1.2f;
 			MainCamera.transform.position = tmp_position_3;
-			float tmp_z_2 = skaterval.Skater.transform.position.z - Mathf.Cos(TargetYaw * (float)0.017453292) * (float)1.2;
 			Vector3 tmp_position_4 = MainCamera.transform.position;
-			tmp_position_4.z = tmp_z_2;
+			tmp_position_4.z = skaterval.Skater.transform.position.z - Mathf.Cos(TargetYaw * Mathf.Deg2Rad) * 1.2f;
 			MainCamera.transform.position = tmp_position_4;
-			float tmp_y_2 = skaterval.Skater.transform.position.y + (float)0.2;
 			Vector3 tmp_position_5 = MainCamera.transform.position;
-			tmp_position_5.y = tmp_y_2;
+			tmp_position_5.y = skaterval.Skater.transform.position.y + 0.2f;
 			MainCamera.transform.position = tmp_position_5;
 			if (uniswfval.flgPauseAnm == "tailpress" || uniswfval.flgPauseAnm == "nosepress" || uniswfval.flgPauseAnm == "3dtrick" || uniswfval.flgPauseAnm == "tail" || uniswfval.flgPauseAnm == "sitting")
 			{
-				int angle = 15;
 				Quaternion tmp_quaternion_2 = MainCamera.transform.rotation;
 				Vector3 tmp_euler_angles_2 = tmp_quaternion_2.eulerAngles;
-				tmp_euler_angles_2.x = angle;
+				tmp_euler_angles_2.x = 15;
 				tmp_quaternion_2.eulerAngles = tmp_euler_angles_2;
 				MainCamera.transform.rotation = tmp_quaternion_2;
 			}
@@ -239,19 +228,16 @@ public class skaterCamera : MonoBehaviour
 	public void setBonusOrientation()
 	{
 		TargetYaw = skaterval.Skater.transform.rotation.eulerAngles.y;
-		float angle = TargetYaw;
 		Quaternion tmp_quaternion = MainCamera.transform.rotation;
 		Vector3 tmp_euler_angles = tmp_quaternion.eulerAngles;
-		tmp_euler_angles.y = angle;
+		tmp_euler_angles.y = TargetYaw;
 		tmp_quaternion.eulerAngles = tmp_euler_angles;
 		MainCamera.transform.rotation = tmp_quaternion;
-		float tmp_x = skaterval.Skater.transform.position.x - Mathf.Sin(TargetYaw * (float)0.017453292) * (float)1.2;
 		Vector3 position = MainCamera.transform.position;
-		position.x = tmp_x;
+		position.x = skaterval.Skater.transform.position.x - Mathf.Sin(TargetYaw * Mathf.Deg2Rad) * 1.2f;
 		MainCamera.transform.position = position;
-		float tmp_z = skaterval.Skater.transform.position.z - Mathf.Cos(TargetYaw * (float)0.017453292) * (float)1.2;
 		Vector3 tmp_position = MainCamera.transform.position;
-		tmp_position.z = tmp_z;
+		tmp_position.z = skaterval.Skater.transform.position.z - Mathf.Cos(TargetYaw * Mathf.Deg2Rad) * 1.2f;
 		MainCamera.transform.position = tmp_position;
 	}
 	

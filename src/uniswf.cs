@@ -256,10 +256,10 @@ public GameObject attach;
 	/// </summary>
 	public virtual void Awake()
 	{
-		scoreval = attach.GetComponent (typeof(score)) as score;
-		timerval = attach.GetComponent (typeof(timer)) as timer;
-		skatercameraval = attach.GetComponent (typeof(skaterCamera)) as skaterCamera;
-		skaterval = attach.GetComponent (typeof(skater)) as skater;
+		scoreval = attach.GetComponent<score>();
+		timerval = attach.GetComponent<timer>();
+		skatercameraval = attach.GetComponent<skaterCamera>();
+		skaterval = attach.GetComponent<skater>();
 
 		// The previous scene may have left the game paused at timeScale 0, so the timer, physics
 		// and clip animation are restarted here.
@@ -890,7 +890,7 @@ public GameObject attach;
 	/// when the scene's "speaker" object may have changed.
 	/// </summary>
 	public virtual void setSpeaker (){
-		speakerAudioSource = GameObject.Find("speaker").GetComponent(typeof(AudioSource)) as AudioSource;
+		speakerAudioSource = GameObject.Find("speaker").GetComponent<AudioSource>();
 		if(GameData.muteLevel != 0)
 			speakerAudioSource.Stop();
 	}

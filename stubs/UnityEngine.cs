@@ -32,7 +32,6 @@ namespace UnityEngine
 		public GameObject gameObject;
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 	}
 
 	public class Behaviour : Component { }
@@ -134,7 +133,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
-		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 	}
 
 	public class Transform : Component
