@@ -638,14 +638,14 @@ public partial class ShopScreen : MonoBehaviour
     public virtual int random100Item()
     {
         // The index is a random int below the array length. The array must not be empty.
-        var randum = UnityEngine.Random.Range(0, GameData.itemTex100Ary.length);
-        var ret = GameData.itemTex100Ary[(int)randum];
+        var index = UnityEngine.Random.Range(0, GameData.itemTex100Ary.length);
+        var ret = GameData.itemTex100Ary[index];
         return RuntimeServices.UnboxInt32(ret);
     }
     public virtual int random1000Item()
     {
-        var randum = UnityEngine.Random.Range(0, GameData.itemTex1000ForBox.length);
-        var ret = GameData.itemTex1000ForBox[(int)randum];
+        var index = UnityEngine.Random.Range(0, GameData.itemTex1000ForBox.length);
+        var ret = GameData.itemTex1000ForBox[index];
         return RuntimeServices.UnboxInt32(ret);
     }
 

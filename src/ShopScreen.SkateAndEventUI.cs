@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 using pumpkin.display;
 using pumpkin.events;
@@ -7,7 +6,6 @@ public partial class ShopScreen : MonoBehaviour
 {
 	public virtual void  setSkateUI()
 	{
-		bool push_flg = true;
 		// Header, covers and tab are taken off and re-added after the park content so they end up
 		// drawn on top of it; adding children later puts them higher in the display order.
 		stage.removeChild(header_bg);
@@ -38,7 +36,7 @@ public partial class ShopScreen : MonoBehaviour
 		park.x = x_park;
 		// Only one alert is shown per call: the first login-bonus flag wins, then the second, then
 		// a pending bundle error.
-		if (GameData.isWLogBo == push_flg)
+		if (GameData.isWLogBo)
 		{
 			// Moving a panel to x = 10000 puts it off screen while it stays on the stage.
 			park.x = 10000;
@@ -46,7 +44,7 @@ public partial class ShopScreen : MonoBehaviour
 		}
 		else
 		{
-			if (GameData.isDLogBo == push_flg)
+			if (GameData.isDLogBo)
 			{
 				park.x = 10000;
 				putOkAlert(39);
@@ -77,7 +75,7 @@ public partial class ShopScreen : MonoBehaviour
 		if (GameData.userName == string.Empty)
 		{
 			// setname is checked for null here because it may never have been created.
-			if (!RuntimeServices.EqualityOperator(setname, null))
+			if (setname != null)
 			{
 				setname.x = 10000;
 			}
@@ -230,11 +228,11 @@ public partial class ShopScreen : MonoBehaviour
 		achieve.x = 10000;
 		// mode and ranking are null-checked before they are moved, but removeChild is still called
 		// on them afterwards.
-		if (!RuntimeServices.EqualityOperator(mode, null))
+		if (mode != null)
 		{
 			mode.x = 10000;
 		}
-		if (!RuntimeServices.EqualityOperator(ranking, null))
+		if (ranking != null)
 		{
 			ranking.x = 10000;
 		}
@@ -243,7 +241,7 @@ public partial class ShopScreen : MonoBehaviour
 		stage.removeChild(mode);
 		if (GameData.userName == string.Empty)
 		{
-			if (!RuntimeServices.EqualityOperator(setname, null))
+			if (setname != null)
 			{
 				setname.x = 10000;
 			}

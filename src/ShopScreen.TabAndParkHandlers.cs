@@ -166,18 +166,14 @@ using pumpkin.events;
 				// used instead.
 				if (ajustScale != 0)
 				{
-					var tmp = (1 - ajustScale) * 3 - 2;
-
 					var position = skater_wear.GetComponent<Rigidbody>().transform.position;
-					position.x = tmp;
+					position.x = (1 - ajustScale) * 3 - 2;
 					skater_wear.GetComponent<Rigidbody>().transform.position = position;
 				}
 				else
 				{
-					var tmp2 = -3;
-					
 					var position2 = skater_wear.GetComponent<Rigidbody>().transform.position;
-					position2.x = tmp2;
+					position2.x = -3;
 					skater_wear.GetComponent<Rigidbody>().transform.position = position2;
 				}
 			}
@@ -826,10 +822,9 @@ using pumpkin.events;
 
 			// If the chosen park or course has no score or record yet, a notice is shown instead:
 			// 37 for event courses, 36 for parks.
-			var oDESIDE_PARK = desidePark;
-			if ((oDESIDE_PARK == DESIDE_SUNNY && GameData.scoreSunny == 0) || (oDESIDE_PARK == DESIDE_NIGHT && GameData.scoreNight == 0) || (oDESIDE_PARK == DESIDE_BIG && GameData.scoreBig == 0) || (oDESIDE_PARK == DESIDE_SEA && GameData.scoreSea == 0) || (oDESIDE_PARK == DESIDE_STEEL && GameData.scoreSteel == 0) || (oDESIDE_PARK == DESIDE_GARDEN && GameData.scoreGarden == 0) || (oDESIDE_PARK == DESIDE_UPPER && GameData.scoreUpper == 0) || (oDESIDE_PARK == DESIDE_TIMEATTACK && GameData.recordTimeattack == 0) || (oDESIDE_PARK == DESIDE_ACROSS && GameData.recordAcross == 0) || (oDESIDE_PARK == DESIDE_DOWNHILL && GameData.recordDownhill == 0))
+			if ((desidePark == DESIDE_SUNNY && GameData.scoreSunny == 0) || (desidePark == DESIDE_NIGHT && GameData.scoreNight == 0) || (desidePark == DESIDE_BIG && GameData.scoreBig == 0) || (desidePark == DESIDE_SEA && GameData.scoreSea == 0) || (desidePark == DESIDE_STEEL && GameData.scoreSteel == 0) || (desidePark == DESIDE_GARDEN && GameData.scoreGarden == 0) || (desidePark == DESIDE_UPPER && GameData.scoreUpper == 0) || (desidePark == DESIDE_TIMEATTACK && GameData.recordTimeattack == 0) || (desidePark == DESIDE_ACROSS && GameData.recordAcross == 0) || (desidePark == DESIDE_DOWNHILL && GameData.recordDownhill == 0))
 			{
-				if (oDESIDE_PARK == DESIDE_TIMEATTACK || oDESIDE_PARK == DESIDE_ACROSS || oDESIDE_PARK == DESIDE_DOWNHILL)
+				if (desidePark == DESIDE_TIMEATTACK || desidePark == DESIDE_ACROSS || desidePark == DESIDE_DOWNHILL)
 				{
 					this.flgQuit = 37;
 				}
@@ -852,7 +847,7 @@ using pumpkin.events;
 			{
 				mode.gotoAndPlay(14);
 				desideMode = DESIDE_RANK;
-				if (oDESIDE_PARK == DESIDE_TIMEATTACK || oDESIDE_PARK == DESIDE_ACROSS || oDESIDE_PARK == DESIDE_DOWNHILL)
+				if (desidePark == DESIDE_TIMEATTACK || desidePark == DESIDE_ACROSS || desidePark == DESIDE_DOWNHILL)
 				{
 					SEQUENCE = SEQ_EVENT_MODE_OUT;
 				}
@@ -1067,7 +1062,7 @@ using pumpkin.events;
 			}
 			else
 			{
-				this.quit.gotoAndStop((int) this.flgQuit);
+				this.quit.gotoAndStop(this.flgQuit);
 			}
 		}
 

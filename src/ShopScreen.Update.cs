@@ -743,9 +743,8 @@ public partial class ShopScreen : MonoBehaviour
             // this frame check stays true on later frames.
             if(box_get.currentFrame>=60&&!flgRnd){
                 box_model.GetComponent<Animation>().Stop();
-                int mov = 1000;
                 Vector3 pos = box_model.GetComponent<Rigidbody>().transform.position;
-                pos.x = mov;
+                pos.x = 1000;
                 box_model.GetComponent<Rigidbody>().transform.position = pos;
                 items_view.x = x_items_view_get;
                 items_view.gotoAndStop(1);

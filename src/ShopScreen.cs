@@ -365,9 +365,8 @@ public partial class ShopScreen : MonoBehaviour
 	/// and skips the speed and music reset below.
 	/// </summary>
 	public virtual void Awake () {
-		bool flgSetUITEMP = true;
 		// Leave this guard first, so nothing below runs when the UI has already been set up.
-		if(flgSetUI == flgSetUITEMP) return;
+		if(flgSetUI) return;
 		flgSetUI = false;
 		flgInitUiAll = false;
 		flgRotSkater = true;

@@ -171,7 +171,6 @@ public class skater : MonoBehaviour
 	//毎フレーム呼ばれる
 	public virtual void Update()
 	{
-		bool isSkater = true;
 		//スケーター初期化----------------------------------------------------
 		if(Time.time > 0.1f && SPEED == 10){
 			// Example: a push stat of 100 gives SPEED=480, SPEED_MIDDLE=336 and
@@ -298,33 +297,32 @@ public class skater : MonoBehaviour
 		//オーリー
 		if (flgTrgOllie == TRIGGER_OLLIE)
 		{
-			// isSkater is always true, so these checks only require isCanOllie() to be true.
-			if (isCanOllie() == isSkater) ollie();
+			if (isCanOllie()) ollie();
 		}
 		else if (flgTrgOllie == TRIGGER_OLLIELEFT)
 		{
-			if (isCanOllie() == isSkater){
+			if (isCanOllie()){
 				ollie();
 				spinLeft();
 			}
 		}
 		else if (flgTrgOllie == TRIGGER_OLLIERIGHT)
 		{
-			if (isCanOllie() == isSkater){
+			if (isCanOllie()){
 				ollie();
 				spinRight();
 			}
 		}
 		else if (flgTrgOllie == TRIGGER_OLLIEBACK)
 		{
-			if (isCanOllie() == isSkater){
+			if (isCanOllie()){
 				ollie();
 				spinBack();
 			}
 		}
 		else if (flgTrgOllie == TRIGGER_OLLIEFRONT)
 		{
-			if (isCanOllie() == isSkater){
+			if (isCanOllie()){
 				ollie();
 				spinFront();
 			}
@@ -333,7 +331,7 @@ public class skater : MonoBehaviour
 		{
 			// Combined tricks call ollie first so flgPos becomes POS_OLLIE before any spin. The
 			// spins depend on the decelerate values that ollie resets on its first frame.
-			if (isCanOllie() == isSkater){
+			if (isCanOllie()){
 				ollie();
 				spinCokeRight();
 				spinBack();
@@ -341,7 +339,7 @@ public class skater : MonoBehaviour
 		}
 		else if (flgTrgOllie == TRIGGER_OLLIEBACKLEFT)
 		{
-			if (isCanOllie() == isSkater){
+			if (isCanOllie()){
 				ollie();
 				spinCokeLeft();
 				spinBack();
@@ -349,7 +347,7 @@ public class skater : MonoBehaviour
 		}
 		else if (flgTrgOllie == TRIGGER_OLLIEFRONTRIGHT)
 		{
-			if (isCanOllie() == isSkater){
+			if (isCanOllie()){
 				ollie();
 				spinCokeRight();
 				spinFront();
@@ -357,7 +355,7 @@ public class skater : MonoBehaviour
 		}
 		else if (flgTrgOllie == TRIGGER_OLLIEFRONTLEFT)
 		{
-			if (isCanOllie() == isSkater){
+			if (isCanOllie()){
 				ollie();
 				spinCokeLeft();
 				spinFront();

@@ -902,8 +902,6 @@ public GameObject attach;
 	/// </summary>
 	public virtual void Update()
 	{
-		bool ADTOUCHOFF = true;
-
 		Stage stage = MovieClipOverlayCameraBehaviour.instance.stage;
 		
 		// Removing and re-adding btn_ollie after longpush keeps the button drawn above the hint
@@ -1232,7 +1230,7 @@ public GameObject attach;
 							fingerY = secondFingerY;
 						}
 						
-						if(isButtonRnage(btn_push, fingerX, fingerY, 1) == ADTOUCHOFF){
+						if(isButtonRange(btn_push, fingerX, fingerY, 1)){
 							if(firstBegan == true){
 								if(secondTouchType == "push"){
 									return;
@@ -1247,7 +1245,7 @@ public GameObject attach;
 								}
 							}
 							switchTrg(fingerX, fingerY);
-						}else if(isButtonRnage(btn_ollie, fingerX, fingerY, 1) == ADTOUCHOFF){
+						}else if(isButtonRange(btn_ollie, fingerX, fingerY, 1)){
 							if(firstBegan == true){
 								if(secondTouchType == "ollie"){
 									return;
@@ -1275,12 +1273,12 @@ public GameObject attach;
 					}else if(firstPushMoved == true){
 						// A push finger that slides is re-aimed each frame. This also picks up a
 						// finger that slid onto the button without a Began touch.
-						if(isButtonRnage(btn_push, firstFingerX, firstFingerY, 1) == ADTOUCHOFF){
+						if(isButtonRange(btn_push, firstFingerX, firstFingerY, 1)){
 							skaterval.flgTrg = skaterval.TRIGGER_NO;
 							switchTrg(firstFingerX,firstFingerY); //上から引っ張ってきて、タッチを検知しなかった場合の対応
 						}
 					}else if(secondPushMoved == true){
-						if(isButtonRnage(btn_push, secondFingerX, secondFingerY, 1) == ADTOUCHOFF){
+						if(isButtonRange(btn_push, secondFingerX, secondFingerY, 1)){
 							skaterval.flgTrg = skaterval.TRIGGER_NO;
 							switchTrg(secondFingerX,secondFingerY); //上から引っ張ってきて、タッチを検知しなかった場合の対応
 						}
@@ -1288,14 +1286,14 @@ public GameObject attach;
 						// An ollie finger is re-aimed only while the skater is already in the
 						// ollie position.
 						if(skaterval.flgPos == skaterval.POS_OLLIE){
-							if(isButtonRnage(btn_ollie, firstFingerX, firstFingerY, 1) == ADTOUCHOFF){
+							if(isButtonRange(btn_ollie, firstFingerX, firstFingerY, 1)){
 								skaterval.flgTrgOllie = skaterval.TRIGGER_NO;
 								switchTrgOllie(firstFingerX - btn_ollie.x, firstFingerY - btn_ollie.y);
 							}
 						}
 					}else if(secondOllieMoved == true){
 						if(skaterval.flgPos == skaterval.POS_OLLIE){
-							if(isButtonRnage(btn_ollie, secondFingerX, secondFingerY, 1) == ADTOUCHOFF){
+							if(isButtonRange(btn_ollie, secondFingerX, secondFingerY, 1)){
 								skaterval.flgTrgOllie = skaterval.TRIGGER_NO;
 								switchTrgOllie(secondFingerX - btn_ollie.x, secondFingerY - btn_ollie.y);
 							}
@@ -1342,7 +1340,7 @@ public GameObject attach;
 	}
 
 	//--Touchイベントのためのメゾットを定義
-	public virtual bool isButtonRnage (MovieClip mc, float tX, float tY, float rt){
+	public virtual bool isButtonRange (MovieClip mc, float tX, float tY, float rt){
 		if((tX > mc.x * rt && tX < (mc.x + mc.width) * rt) && (tY > mc.y * rt && tY < (mc.y + mc.height) * rt)){
 			return true;
 		}else{
