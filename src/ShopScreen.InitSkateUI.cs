@@ -194,7 +194,7 @@ public partial class ShopScreen : MonoBehaviour
       mode_bcm_t.gotoAndStop(2);
     if (GameData.lastParkCoin < 50)
     {
-      // A value of 0 sets frame 5 again, the same frame already set on line 174.
+      // A value of 0 sets frame 5 again, the fallback frame set above.
       if (GameData.lastParkCoin == 0)
         mode_bcm_n.gotoAndStop(5);
       else if (GameData.lastParkCoin == 10)
@@ -215,7 +215,7 @@ public partial class ShopScreen : MonoBehaviour
     got_s.gotoAndStop(1);
     // The name screen exists only while no user name is stored. Every later use of setname,
     // nameOkBtn or the aryName arrays repeats this same check, because without a name screen those
-    // fields stay unset and any use of them fails. Keep the checks on lines 253, 271 and 311
+    // fields stay unset and any use of them fails. Keep the later checks in this method
     // matching this one.
     if (GameData.userName == string.Empty)
     {
@@ -281,7 +281,7 @@ public partial class ShopScreen : MonoBehaviour
     if (GameData.userName == string.Empty)
       setname.scaleX = (setname.scaleY = ratio);
     ranking.scaleX = (ranking.scaleY = ratio);
-    // This reads park.width after the scale on line 251 has been applied, so keep this line after
+    // This reads park.width after park's scale above has been applied, so keep this line after
     // the scaling. For example, a displayWidth of 1000 and a park.width * ratio * 1.13 of 400 give
     // an x_park of 600.
     x_park = displayWidth - park.width * ratio * 1.13f;
@@ -356,7 +356,7 @@ public partial class ShopScreen : MonoBehaviour
       while (rollIndex < 5)
       {
         // Up and down start rolling on press rather than on click. Only the name panel as a whole
-        // listens for the release (line 320), so letting go anywhere over the panel stops the
+        // listens for the release (just below), so letting go anywhere over the panel stops the
         // roll.
         aryNameU[rollIndex].addEventListener(MouseEvent.MOUSE_DOWN, DelegateAdapter.Adapt(new ClickHandler(onRollToB)));
         aryNameD[rollIndex].addEventListener(MouseEvent.MOUSE_DOWN, DelegateAdapter.Adapt(new ClickHandler(onRollToSpace)));
